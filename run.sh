@@ -1,0 +1,51 @@
+#!/usr/bin/env bash
+# One script for the project: ./run.sh test | build | start | plc [port]
+#   test   installs what is missing, builds everything and runs all the tests
+#   build  installs what is missing and builds the solution
+#   start  starts the PLC stand-in (stubs/PlcSim) and the scheduler program
+#   plc    runs the PLC stand-in alone in this terminal (type `set NAME VALUE` / `get NAME`)
+set -euo pipefail
+cd "$(dirname "$0")"
+CONF=Release
+export MONO_IOMAP=all
+
+setup() {
+  local pkgs="mono-runtime libmono-system-windows-forms4.0-cil libmono-sqlite4.0-cil libmono-system-configuration4.0-cil libmono-system-data4.0-cil xvfb xauth"
+  local missing=""
+  for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+  if [ -n "$missing" ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing </dev/null
+  fi
+}
+
+build() {
+  setup
+  dotnet build Desmear.sln -c $CONF -nologo -v q
+}
+
+# Runs a Mono program under a virtual display when there is no real one.
+gui() {
+  if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a -s "-screen 0 1600x1000x24" mono "$@"; fi
+}
+
+case "${1:-test}" in
+  build) build ;;
+  test)
+    build
+    runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+    gui "$runner" tests/bin/$CONF/net48/Desmear.Tests.dll -noshadow -parallel none
+    ;;
+  plc)
+    mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" 002_DesmearSchedule/bin/$CONF/net48/Config/Map_Desmear.xlsx
+    ;;
+  start)
+    build
+    out=002_DesmearSchedule/bin/$CONF/net48
+    sleep 1000000 | mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" $out/Config/Map_Desmear.xlsx &
+    sim=$!
+    trap 'kill $sim 2>/dev/null || true' EXIT
+    (cd $out && gui Desmear.Schedule.exe)
+    ;;
+  *) echo "usage: $0 test|build|start|plc [port]" >&2; exit 2 ;;
+esac
