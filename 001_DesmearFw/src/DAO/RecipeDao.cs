@@ -3,6 +3,7 @@ using Floware.SQL;
 using System.Collections.Generic;
 using System.Linq;
 using Floware.LINQ;
+using Desmear.Fw.MODEL.ENUM;
 
 namespace Desmear.Fw.DAO
 {
@@ -41,7 +42,7 @@ namespace Desmear.Fw.DAO
         /// Returns true only when every move between tank groups has a carrier and every bounded
         /// step fits its limits; text holds the first move failure or all range failures.
         /// </summary>
-        public bool IsRcpCheck(string rcpID, int offSetMin, int offSetMax, out string text)
+        public bool IsRcpCheck(string rcpID, int offSetMin, int offSetMax, ref string text)
         {
             text = string.Empty;
             List<Carrier> jigs = CarrierDao.All;
@@ -54,7 +55,7 @@ namespace Desmear.Fw.DAO
             }
 
             // Rcp의 값이 0 or 넘치는 값는 input인 Loader, Unloader를 빼고 0으로 된 녀석이 있으면 검사 중지해
-            if (rcps[0].Value == 0 && rcps[rcps.Count].Value == 0)
+            if (rcps[0].Value == 0 && rcps[rcps.Count - 1].Value == 0)
             {
                 text = "Loader, Unloader 부 Data가 0 입니다.";
                 return false;
@@ -114,7 +115,7 @@ namespace Desmear.Fw.DAO
         /// <summary>
         /// Same carrier check as IsRcpCheck, but only across steps whose tank is marked USED.
         /// </summary>
-        public bool IsRcpAndDripUsedCheck(string rcpID, out string text)
+        public bool IsRcpAndDripUsedCheck(string rcpID, ref string text)
         {
             text = string.Empty;
             List<Carrier> jigs = CarrierDao.All;

@@ -46,6 +46,19 @@ namespace Desmear.Fw.MODEL
             GRP_NORMAL_NAME_1,  // NORMAL 레시피 조건1
             GRP_NORMAL_NAME_2,  // NORMAL 레시피 조건2
             GRP_NORMAL_NAME_3,  // NORMAL 레시피 조건3
+            CAR_MOVE_DEL_TIME,
+            SCH_BLANK_HOLD_TIME,
+            SCH_BLANK_UNIT_PROC_SEC,
+            P_COM_SEMI_LINE,
+            SCH_BAR_MIN_TIME,
+            SCH_BAR_MIN_TIME_WAIT_INST,
+            SCH_BAR_TO_LOADER_LOADER_SAFE_TIME_2ND,
+            SCH_BAR_TO_LOADER_LOADER_SAFE_TIME_3RD,
+            SCH_BAR_TO_LOADER_SCH_TIME,
+            IN_MARGIN_TIME_SEC,
+            LAST_WAIT_SEC,
+            OUT_MARGIN_TIME_SEC,
+            USE_BUILTIN_INPUT,
         }
         #region Property
         public string ID { get; set; }
