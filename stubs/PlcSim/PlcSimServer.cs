@@ -90,6 +90,8 @@ namespace PlcSim
         public void Start(int port)
         {
             listener = new TcpListener(IPAddress.Loopback, port);
+            // A restarted stand-in takes its port back at once, past the closed connections' TIME_WAIT.
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             new Thread(Accept) { IsBackground = true, Name = "PlcSim accept" }.Start();
