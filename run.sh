@@ -10,7 +10,7 @@ CONF=Release
 export MONO_IOMAP=all
 
 setup() {
-  local pkgs="mono-runtime libmono-system-windows-forms4.0-cil libmono-sqlite4.0-cil libmono-system-configuration4.0-cil libmono-system-data4.0-cil xvfb xauth"
+  local pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-sqlite4.0-cil libmono-system-configuration4.0-cil libmono-system-data4.0-cil xvfb xauth"
   local missing=""
   for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
   if [ -n "$missing" ]; then

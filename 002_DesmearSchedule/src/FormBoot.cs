@@ -9,18 +9,16 @@ using Floware.Logging;
 using Floware.SQL;
 using Floware.LINQ;
 using Ask.Forms;
-using Ask.Lib.Util;
 using Floware;
 using Floware.PLC;
 using Floware.PLC.SLMP;
 using Floware.PLC.MEW;
 using System.Configuration;
-using Ask.Lib.Message;
-using Ask.Lib.Const;
 using Ask.Const;
 using Desmear.Fw;
 using System.Linq.Expressions;
-using Floware.PLC.MEW.ACTIVE;
+using Desmear.Schedule.Logic.PLC;
+using Desmear.Fw.SQL;
 
 namespace Desmear.Schedule
 {
@@ -105,7 +103,7 @@ namespace Desmear.Schedule
 
             xls.InitXls(@"Config\Map_Desmear.xlsx");
 
-            mgr.Config.IpAddress = sql.AppConfig[AppConfig.ID_NAME.PLC_IP].Value;
+            mgr.Config.IpAddress = sql.AppConfig[AppConfig.ID_NAME.PLC_IP_ADDR].Value;
             mgr.Config.Port = sql.AppConfig[AppConfig.ID_NAME.PLC_PORT].IntValue;
             mgr.Config.MonitorInterval = 200;
             mgr.Config.RollingCount = 1;
@@ -161,9 +159,9 @@ namespace Desmear.Schedule
                     // The delay word is written before the bit is raised, so the value is already
                     // in place when the bit turns on. The bit is then cleared after 2000 ms, which
                     // makes it a pulse.
-                    plc.WriteWord(Misc.WR_WORD.SCH_PROCESS_DELAY_TIME.ToString(), shorterSec);
-                    plc.WriteBit(Misc.WR_BIT.SCH_PROCESS_DELAY.ToString(), true);
-                    plc.WriteBit(Misc.WR_BIT.SCH_PROCESS_DELAY.ToString(), false, 2000);
+                    plc.WriteWord(WR_WORD.SCH_PROCESS_DELAY_TIME.ToString(), shorterSec);
+                    plc.WriteBit(WR_BIT.SCH_PROCESS_DELAY.ToString(), true);
+                    plc.WriteBit(WR_BIT.SCH_PROCESS_DELAY.ToString(), false, 2000);
                 }
 
             }

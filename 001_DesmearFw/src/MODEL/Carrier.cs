@@ -33,6 +33,7 @@ namespace Desmear.Fw.MODEL
             /// </summary>
             USED = 0,
             NOT_USED = 1,
+            Stage = 2,
         }
         #region Property
         public string ID { get; set; }		// CarrierID

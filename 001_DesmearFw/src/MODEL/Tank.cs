@@ -45,6 +45,8 @@ namespace Desmear.Fw.MODEL
         /// Virtual and not among the mapped properties, so it is kept in memory only.
         /// </summary>
         public virtual int OutTime { get; set; }    // 대기열 소비시간 Only Tank Property
+        public virtual bool IsTankOnMaterial { get { return MaterialID > 0; } }
+        public virtual string PanelID { get; set; }
 
         /// <summary>
         /// EndTime starts at construction time rather than DateTime.MinValue.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Desmear.Fw.CLIENT;
 using Floware;
 using Floware.LINQ;
 using DevExpress.XtraCharts;
@@ -68,7 +67,7 @@ namespace Desmear.Schedule.Forms
                     // Each Carrier row is coloured as a whole: Lime while its State is
                     // TRANSPORT_FORWARD, otherwise White, so every refresh repaints all rows.
                     var rIdx = dgvJig.Rows.Add(car.ToArray());
-                    var bgColor = car.State == Fw.MODEL.Carrier.E_CAR_STATE.TRANSPORT_FORWARD ? System.Drawing.Color.Lime : System.Drawing.Color.White;
+                    var bgColor = car.State == Fw.MODEL.Carrier.E_CAR_STATE.RUN ? System.Drawing.Color.Lime : System.Drawing.Color.White;
                     foreach (DataGridViewCell cell in dgvJig.Rows[rIdx].Cells)
                     {
                         cell.Style.BackColor = bgColor;

@@ -3,20 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Desmear.Fw;
 using Desmear.Fw.MODEL;
-using Ask4;
-using Ask4.Device;
-using Ask4.Jdcs;
-using Ask4.Jdcs.MODEL;
 using Floware;
 using Floware.Concurrent;
-using Floware.IO;
 using Floware.LINQ;
 using Floware.SQL;
 using Floware.Utils;
-using Floware.Win;
 using System.Windows.Forms;
 using System.Data.Sql;
 using System.Data.SqlClient;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms
 {
@@ -33,7 +28,7 @@ namespace Desmear.Schedule.Forms
 
                 // MC On 일 경우 동작 안함
                 Machine mch = sql.Machine.All[0];
-                if (mch.State == Machine.E_STATE.On || !mch.MaterialEnable) return;
+                if (mch.State == Machine.E_STATE.MANUAL || !mch.MaterialEnable) return;
 
                 // 기 생성된 스케쥴 정보
                 List<ISchedule> schList = sql.ISchedule.All;
@@ -42,7 +37,7 @@ namespace Desmear.Schedule.Forms
                 // 장비가 투입 가능한지 
                 Tank loader = sql.Tank["LOADER"];
                 
-                if (loader.Status == Tank.E_STATUS.Off) return;
+                if (loader.Status == Tank.E_STATUS.EMPTY) return;
                 Material topmat = matll.FirstOrDefault(x => x.TankNo == loader.TankNo);
                 
 
@@ -134,7 +129,7 @@ namespace Desmear.Schedule.Forms
                 materialInfo.RecipeID = rcpId;
                 materialInfo.LotID = bcr;
                 materialInfo.TankNo = loader.TankNo;
-                materialInfo.JobType = ISchedule.JOB_TYPE.Normal;
+                materialInfo.JobType = ISchedule.JOB_TYPE.JOB;
                 materialInfo.MtoNo = mto;
                 // The material must be stored before scheduling because every schedule step
                 // carries mat.ID.
@@ -176,9 +171,9 @@ namespace Desmear.Schedule.Forms
 
                 if (rcp != null)
                 {
-                    string name1 = sql.AppConfig[AppConfig.ID_NAME.NORMAL_IS_GROUPID_1].Value.Trim();
-                    string name2 = sql.AppConfig[AppConfig.ID_NAME.NORMAL_IS_GROUPID_2].Value.Trim();
-                    string name3 = sql.AppConfig[AppConfig.ID_NAME.NORMAL_IS_GROUPID_3].Value.Trim();
+                    string name1 = sql.AppConfig[AppConfig.ID_NAME.GRP_NORMAL_NAME_1].Value.Trim();
+                    string name2 = sql.AppConfig[AppConfig.ID_NAME.GRP_NORMAL_NAME_2].Value.Trim();
+                    string name3 = sql.AppConfig[AppConfig.ID_NAME.GRP_NORMAL_NAME_3].Value.Trim();
                     List<string> nml_grps = new List<string>();
                     nml_grps.Add(name1);
                     nml_grps.Add(name2);
@@ -270,7 +265,7 @@ namespace Desmear.Schedule.Forms
                                 RcpValue = LAST_WAIT_SEC,
                                 Mto = mat.MtoNo,
                                 SeqNo = seq++,
-                                JobState = ISchedule.JOB_STATE.Reserve,
+                                JobState = ISchedule.JOB_STATE.RUN,
                                 Bounds = group.Value.FirstOrDefault(x => x.RcpName.Equals(loader.ID)).Bounds,
                             };
                             newSch.Add(addSch);
@@ -313,7 +308,7 @@ namespace Desmear.Schedule.Forms
                         preSch.ToTankNo = unit.TankNo;
 
                         //Carrier 재정의
-                        var carrier = sql.ISchedule.GetAvailableCarrier(carrierList, schList, preSch, preTank, unit, preRcp, LAST_WAIT_SEC, enableNextSchTimeUpdate: false, isOpt: true, maxRcpValue: group.Value.Max(x => x.Value));
+                        var carrier = sql.ISchedule.GetAvailableCarrier(carrierList, schList, preSch, preTank, unit, preRcp, LAST_WAIT_SEC, isBarmove: false, isLogger: true, currRcpValue: group.Value.Max(x => x.Value));
                         Assert.NotNull(carrier, "Available Carrier not found, Lot={0}, MaterialID={1},  InTime={2}, BaseTime={3}, FromTank={4} ToTank={5}, FromOutTime={6}, MoveSec={7}",
                             mat.LotID, mat.ID, baseTime, tempSchTime, preSch.TankNo, unit.TankNo, preSch.OutTime, preSch.OutMoveSec);
 
@@ -364,7 +359,7 @@ namespace Desmear.Schedule.Forms
                     DlgUtils.Invoke<ISchedule, bool>(GanttChartUpdate, newSch.Last(), false);
 
                     logger.I("===============> Loader to Tank Schedule Complete, Lot={0} MaterialID={1}, StartTime={2}", mat.LotID, mat.ID, newSch.First().InTime);
-                    newSch.each(x =>
+                    newSch.FwEach(x =>
                     {
                         logger.I("SCH-RESULT Material={0}, Seq={1}, Rcp={2}, Tank={3}, Min={4}, Max={5}, Value={6}, Proc={7} OffMin={8} OffMax={9}",
                             x.MaterialID, x.SeqNo, x.RcpID, x.TankID, x.RcpMin, x.RcpMax, x.RcpValue, x.ProcSec, sql.ISchedule.RCP_MIN_OFFSET, sql.ISchedule.RCP_MAX_OFFSET);
@@ -406,7 +401,7 @@ namespace Desmear.Schedule.Forms
                 Machine mch = sql.Machine.All[0];
                 // This runs only while MaterialEnable is off, the reverse of _LoaderToTank, so at
                 // most one of the two paths acts on a given pass.
-                if (mch.State == Machine.E_STATE.On || mch.InputEnable == false || mch.MaterialEnable) return;
+                if (mch.State == Machine.E_STATE.MANUAL || mch.InputEnable == false || mch.MaterialEnable) return;
 
                 // 내부 배출 비트 확인 
                 Tank loader = sql.Tank["LOADER"];
@@ -424,7 +419,7 @@ namespace Desmear.Schedule.Forms
                 
                 if (useBuiltIn)
                 {
-                    if (loader.Status != Tank.E_STATUS.Off)
+                    if (loader.Status != Tank.E_STATUS.EMPTY)
                     {
                         plc.WriteBit(WR_BIT.SCH_PANEL_BUILT_IN_ENABLE.ToString(), false);
                         return;
@@ -458,7 +453,7 @@ namespace Desmear.Schedule.Forms
 
 
                 // LOADER 준비 상태 확인 O
-                if (loader.Status != Tank.E_STATUS.Ready) return;
+                if (loader.Status != Tank.E_STATUS.BAR) return;
                 
 
                 // RCP PARAMS 체크
@@ -504,7 +499,7 @@ namespace Desmear.Schedule.Forms
 
                 // 정지 요청 비트 확인
                 loader = sql.Tank["LOADER"];
-                if (loader.Status != Tank.E_STATUS.Ready)
+                if (loader.Status != Tank.E_STATUS.BAR)
                     return;
 
                 int outTs = sql.ISchedule.GetFirstOutTime("UNLOADER");
@@ -557,7 +552,7 @@ namespace Desmear.Schedule.Forms
                 }
 
                 // 2. Local Buffer 있는지 확인
-                var buffers = sql.Tank.ListN(x => x.Type == Tank.E_TYPE.LocalBuffer && x.Status == Tank.E_STATUS.Off);
+                var buffers = sql.Tank.ListN(x => x.Type == Tank.E_TYPE.BUFFER && x.Status == Tank.E_STATUS.EMPTY);
                 if (buffers.Count > 0)
                 {
                     // 가장 가까운 버퍼 찾기
@@ -569,7 +564,7 @@ namespace Desmear.Schedule.Forms
                         LotID = DUMMY_LOT,
                         TankNo = loader.TankNo,
                         TankID = loader.ID,
-                        JobType = ISchedule.JOB_TYPE.BarBuffer,
+                        JobType = ISchedule.JOB_TYPE.BAR,
                     };
 
                     // 스케쥴 생성

@@ -5,25 +5,20 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Desmear.Fw.MODEL;
 using Desmear.Fw.SQL;
-using Floware.Globalization;
 using Floware.LINQ;
-using Floware.Logger;
-using Floware.Model;
 using Floware.PLC.Model;
 using Floware.SQL;
-using Floware.Windows;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using static Desmear.Fw.MODEL.Carrier;
-using Desmear.Fw.Dll;
 using System.Windows.Forms;
 using DevExpress.Charts.Native;
 using Floware.Concurrent;
 using static Desmear.Fw.MODEL.Tank;
 using static Desmear.Fw.MODEL.ISchedule;
-using Desmear.Fw.PLC;
 using Floware.Utils;
 using DevExpress.XtraCharts;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms {
     public partial class FormDesmear : FormEvent {
@@ -45,13 +40,13 @@ namespace Desmear.Schedule.Forms {
 
                     // LOADER and UNLOADER are bath-type tanks too, but dwell-time limits apply
                     // only to real process baths.
-                    List<string> tanks = sql.Tank.All.Where(x => x.Type == Tank.E_TYPE.BATH && !x.ID.Equals("UNLOADER") && !x.ID.Equals("LOADER")).Select(x => x.ID).ToList();
+                    List<string> tanks = sql.Tank.All.Where(x => x.Type == Tank.E_TYPE.TANK && !x.ID.Equals("UNLOADER") && !x.ID.Equals("LOADER")).Select(x => x.ID).ToList();
                     DateTime now = DateTime.Now;
 
                     // The query only loads running process jobs whose planned out time has already
                     // passed. The dwell check below then compares against the recipe maximum, not
                     // the plan.
-                    List<ISchedule> runJob = sql.ISchedule.ListN(x => x.JobType == ISchedule.JOB_TYPE.PORCESS && x.JobState == ISchedule.JOB_STATE.RUN && (x.OutTime < now));
+                    List<ISchedule> runJob = sql.ISchedule.ListN(x => x.JobType == ISchedule.JOB_TYPE.JOB && x.JobState == ISchedule.JOB_STATE.RUN && (x.OutTime < now));
                     // RcpMax is in seconds. For example, a job that entered at 10:00:00 with
                     // RcpMax 300 is over time from 10:05:01.
                     List<ISchedule> outJobList = runJob.Where(x => tanks.Contains(x.TankID) && (now - x.InTime).TotalSeconds > x.RcpMax).ToList();
@@ -100,7 +95,7 @@ namespace Desmear.Schedule.Forms {
                     if (tnkused == null) return;
                     // The mapping is inverted on purpose here: a set EQP_TANK_USED bit stores
                     // NOT_USED and a cleared bit stores USED.
-                    sql.Tank.ChgK(tnkused.ID, x => x.Used == (block.IsBitOn == true ? Tank.E_USED.NOT_USED : Tank.E_USED.USED));
+                    sql.Tank.ChgK(tnkused.ID, x => x.Used == (block.IsBitOn == true ? Tank.E_USED.NOTUSED : Tank.E_USED.USED));
                     TankUsed(block.SubNo, block.IsBitOn);
                     break;
 
@@ -127,7 +122,7 @@ namespace Desmear.Schedule.Forms {
                     // outside the enum passes through unchecked.
                     Machine.E_STATE state = (Machine.E_STATE)FwNumber.FwIntOf(block.Value);
 
-                    if (state == Machine.E_STATE.IDLE) {
+                    if (state == Machine.E_STATE.MANUAL) {
                         // AllScheduleAdjust shifts the schedule to now. A nonzero delay is sent to
                         // the controller as a 2-second pulse on SCH_PROCESS_DELAY.
                         int computeDelayTime = 0;
@@ -179,7 +174,7 @@ namespace Desmear.Schedule.Forms {
                         // The ready state goes back to OFF only if the dummy-ready bit is also
                         // off. This keeps a pending dummy load from being wiped out.
                         if (!plc.ReadBit("EQP_LOAD_INPUT_READY_DUMMY").IsBitOn) {
-                            sql.Machine.ChgInputReadyState(Machine.E_INPUT_READY.OFF);
+                            sql.Machine.ChgInputReadyState(Machine.E_INPUT_READY.EMPTY);
                             sql.Machine.ChgBulitIn(false);
                         }
                     }
@@ -195,7 +190,7 @@ namespace Desmear.Schedule.Forms {
                         // This mirrors the panel case: the ready state stays set while the
                         // panel-ready bit is still on.
                         if (!plc.ReadBit("EQP_LOAD_INPUT_READY_PANEL").IsBitOn) {
-                            sql.Machine.ChgInputReadyState(Machine.E_INPUT_READY.OFF);
+                            sql.Machine.ChgInputReadyState(Machine.E_INPUT_READY.EMPTY);
                             sql.Machine.ChgBulitIn(false);
                         }
                     }
@@ -318,7 +313,7 @@ namespace Desmear.Schedule.Forms {
 
                     // Pausing the loader tank cancels any pending bar output or buffer move
                     // request.
-                    if (sts == Tank.E_STATUS.PAUSE && loaderTnk.TankNo == block.SubNo) {
+                    if (sts == Tank.E_STATUS.PANEL && loaderTnk.TankNo == block.SubNo) {
                         plc.WriteBit(WR_BIT.SCH_BAR_OUTPUT_REQ.ToString(), false);
                         plc.WriteBit(WR_BIT.SCH_BAR_BUFFER_MOVE_REQ.ToString(), false);
                     }
@@ -345,7 +340,7 @@ namespace Desmear.Schedule.Forms {
                         Material material = sql.Material[matid];
                         // A dummy material record is deleted once it reaches a tank. Other
                         // materials record the tank number instead.
-                        if (material.JobType == ISchedule.JOB_TYPE.DUMMY) {
+                        if (material.JobType == ISchedule.JOB_TYPE.BAR) {
                             sql.Material.DelK(matid);
                         }
                         else {
@@ -504,7 +499,7 @@ namespace Desmear.Schedule.Forms {
             try {
                 // A material that has already been removed is skipped without an alarm.
                 if (!sql.Material.HasK(mat.ID)) return;
-                List<Tank> group = sql.Tank.ListByGroupNo(210).Where(x => x.Used != Tank.E_USED.NOT_USED).ToList();
+                List<Tank> group = sql.Tank.ListByGroupNo(210).Where(x => x.Used != Tank.E_USED.NOTUSED).ToList();
 
                 var niSch = sql.ISchedule.ListN(x => x.MaterialID.Equals(mat.ID))
                     .Where(x => group.Any(y => y.ID.Equals(x.TankID))).FirstOrDefault();

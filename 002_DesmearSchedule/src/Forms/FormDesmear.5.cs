@@ -4,17 +4,13 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Native;
 
 using Floware;
 using Floware.Concurrent;
-using Floware.EditorUtils;
 using Floware.LINQ;
 using Floware.PLC;
-using Floware.PLC.Inner;
 using Floware.PLC.MEW;
 using Floware.PLC.Model;
-using Floware.PLC.MX;
 using Floware.SQL;
 using Floware.Utils;
 
@@ -25,7 +21,7 @@ using Desmear.Fw.MODEL;
 using Desmear.Fw.MODEL.ENUM;
 
 using Desmear.Schedule.Forms.Common;
-using Desmear.Schedule.Forms.HandSendJobEditor;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms
 {
@@ -60,7 +56,7 @@ namespace Desmear.Schedule.Forms
                 // enable time is above 60. With 45, or with exactly 60, the list is empty and only
                 // the log line is written.
                 List<ISchedule> lr =
-                    sql.ISchedule.ListN(x => x.TankID.Equals(loader.ID)).Where(x => x.JobState == ISchedule.JOB_STATE.RUNNING && 60 < waitTime).ToList();
+                    sql.ISchedule.ListN(x => x.TankID.Equals(loader.ID)).Where(x => x.JobState == ISchedule.JOB_STATE.RUN && 60 < waitTime).ToList();
 
                 if (0 < lr.Count)
                 {
@@ -151,10 +147,10 @@ namespace Desmear.Schedule.Forms
 
                         // The running step is closed, and the step with the next SeqNo for the
                         // same material is set running.
-                        sql.ISchedule.ChgN(x => x.ID.Equals(runSch.ID), x => x.JobState == ISchedule.JOB_STATE.DONE);
+                        sql.ISchedule.ChgN(x => x.ID.Equals(runSch.ID), x => x.JobState == ISchedule.JOB_STATE.COMPLETE);
                         logger.W("Tank in Comp, Change Complete, Sch={0} ", runSch);
 
-                        sql.ISchedule.ChgN(x => x.MaterialID == runSch.MaterialID && x.SeqNo == runSch.SeqNo + 1, x => x.JobState == ISchedule.JOB_STATE.RUNNING);
+                        sql.ISchedule.ChgN(x => x.MaterialID == runSch.MaterialID && x.SeqNo == runSch.SeqNo + 1, x => x.JobState == ISchedule.JOB_STATE.RUN);
 
                         // The history row is added first, so that the PLC running time stored on
                         // the bit-off edge can be copied onto it.

@@ -1,14 +1,12 @@
 using Desmear.Fw.MODEL;
 using Desmear.Fw.SQL;
-using Desmear.Fw.UTILS;
 using Floware.Concurrent;
-using Floware.DevX;
 using Floware.LINQ;
 using Floware.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Desmear.Fw.Enum;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms
 {
@@ -164,7 +162,7 @@ namespace Desmear.Schedule.Forms
                 if (isSemiMode) return;
 
                 Machine mac = sql.Machine.All[0];
-                if (mac.State == Machine.E_STATE.BUSY || mac.InputEnable)
+                if (mac.State == Machine.E_STATE.MANUAL || mac.InputEnable)
                 {
                     return;
                 }
@@ -303,7 +301,7 @@ namespace Desmear.Schedule.Forms
                     LotID = DUMMY_LOT,
                     TankNo = firstTank.TankNo,
                     TankID = firstTank.ID,
-                    JobType = Desmear.Fw.MODEL.ISchedule.JOB_TYPE.MOVE
+                    JobType = Desmear.Fw.MODEL.ISchedule.JOB_TYPE.BAR
                 };
 
                 var toOutSch = _BarScheduleCreate(bar, "LOADER");
@@ -385,8 +383,8 @@ namespace Desmear.Schedule.Forms
                                 RcpMax = procSec,
                                 RcpValue = procSec,
                                 SeqNo = seqNo++,
-                                JobType = ISchedule.JOB_TYPE.MOVE,
-                                JobState = ISchedule.JOB_STATE.DYN
+                                JobType = ISchedule.JOB_TYPE.BAR,
+                                JobState = ISchedule.JOB_STATE.RUN
                             };
                             lPostSch.Add(inAbleSch);
                             continue;
@@ -430,7 +428,7 @@ namespace Desmear.Schedule.Forms
                             RcpMin = minTime,
                             RcpMax = minTime,
                             RcpValue = minTime,
-                            JobType = ISchedule.JOB_TYPE.MOVE,
+                            JobType = ISchedule.JOB_TYPE.BAR,
                             SeqNo = seqNo++,
                         };
 

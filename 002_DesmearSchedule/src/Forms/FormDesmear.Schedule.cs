@@ -1,18 +1,12 @@
 using DevExpress.XtraEditors;
-using Desmear.Ext3rd;
 using Desmear.Fw;
-using Desmear.Fw.CONF;
 using Desmear.Fw.MODEL;
 using Desmear.Fw.SQL;
 using Floware;
-using Floware.Collections;
 using Floware.Concurrent;
 using Floware.LINQ;
-using Floware.Log;
 using Floware.SQL;
 using Floware.Utils;
-using Floware.Win.Devx;
-using Floware.Win.Devx.Gantt;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,6 +15,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using static Desmear.Fw.MODEL.Tank;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms
 {
@@ -90,13 +85,13 @@ namespace Desmear.Schedule.Forms
                         // The carrier is read again on every pass because its state and location
                         // can change outside this thread.
                         c = sql.Carrier[c.ID];
-                        if (c.State == Carrier.E_CAR_STATE.Run)
+                        if (c.State == Carrier.E_CAR_STATE.RUN)
                         {
                             logger.I("Car State={0}", string.Join(",", c));
                             continue;
                         }
 
-                        int move_gap = sql.AppConfig[AppConfig.ID_NAME.MOVE_GAP].IntValue;
+                        int move_gap = sql.AppConfig[AppConfig.ID_NAME.CARRIER_GAP_DISTANCE].IntValue;
                         // The controller's move-gap word is written only when it differs from the
                         // configured value.
                         int signal_move_gap = plc.ReadWord(FwString.FwFormat("SCH_CAR{0}_MOVE_GAP_REQ", c.No)).IntValue;
@@ -140,7 +135,7 @@ namespace Desmear.Schedule.Forms
                                 }
 
                                 c = sql.Carrier[c.ID];
-                                if (c.State == Carrier.E_CAR_STATE.Run)
+                                if (c.State == Carrier.E_CAR_STATE.RUN)
                                 {
                                     logger.I("Car={0} Lot={1} MaterialID={2},Carrier is Run(Wait), Unit={3}, CarPos={4}, AssignTime={5}, OutTime={6}, MoveSec={7} CarState={8}", c.ID, x.LotID, x.MaterialID, x.TankID, c.Location, x.CarAssignTime, x.OutTime, x.OutMoveSec, c.State);
                                     break;
@@ -226,8 +221,8 @@ namespace Desmear.Schedule.Forms
                                 }
 
 
-                                plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_FROM_DRIP_USED_REQ", x.CarNo), fTank.DripUsed == E_DRIP_USED.USE ? 1 : 0);
-                                plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_TO_DRIP_USED_REQ", x.CarNo), tTank.DripUsed == E_DRIP_USED.USE ? 1 : 0);
+                                plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_FROM_DRIP_USED_REQ", x.CarNo), fTank.DripUsed == E_DRIP_USED.USED ? 1 : 0);
+                                plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_TO_DRIP_USED_REQ", x.CarNo), tTank.DripUsed == E_DRIP_USED.USED ? 1 : 0);
                                 plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_DRIP_WAIT_TIME_REQ", x.CarNo), fTank.DripWaitTime);
                                 plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_LEAN_CNT_REQ", x.CarNo), fTank.LeanCount);
 
@@ -279,7 +274,7 @@ namespace Desmear.Schedule.Forms
                                 {
                                     logger.I("TANKID : {0} PROC : {1}, RCP MIN : {2}", x.TankID, tact.TotalSeconds, x.RcpMin);
 
-                                    if (x.JobType == ISchedule.JOB_TYPE.PLAN)
+                                    if (x.JobType == ISchedule.JOB_TYPE.JOB)
                                     {
                                         if (!x.TankID.Equals("LOADER") || x.ToTankID.Equals("LOADER"))
                                         {
@@ -303,7 +298,7 @@ namespace Desmear.Schedule.Forms
                                 // The job is closed before the next step is reserved. The next
                                 // step's start is then rebased on the actual unload time, not the
                                 // planned one.
-                                sql.ISchedule.ChgState(x.ID, ISchedule.JOB_STATE.END);
+                                sql.ISchedule.ChgState(x.ID, ISchedule.JOB_STATE.COMPLETE);
 
                                 bool isFinal = sql.ISchedule.IsFinal(x.LotID, x.MaterialID, x.SeqNo + 1);
                                 // When no next step exists, the material's schedule is deleted.
@@ -334,7 +329,7 @@ namespace Desmear.Schedule.Forms
                                     ISchedule nexsch = sql.ISchedule.ListN(z => z.SeqNo == x.SeqNo + 1 && z.MaterialID == x.MaterialID).FirstOrDefault();
                                     sql.ISchedule.ChgSchedule(nexsch.ID, nexsch.LotID, nexsch.MaterialID, nexsch.SeqNo, _UnloadTime);
 
-                                    sql.ISchedule.ChgState(nexsch.ID, ISchedule.JOB_STATE.RESERVED);
+                                    sql.ISchedule.ChgState(nexsch.ID, ISchedule.JOB_STATE.RUN);
 
                                     DlgUtils.Invoke<ISchedule, bool>(GanttChartUpdate, nexsch, false);
 
@@ -402,7 +397,7 @@ namespace Desmear.Schedule.Forms
         /// </summary>
         private void CarrierFromMove(ISchedule sch)
         {
-            int move_gap = sql.AppConfig[AppConfig.ID_NAME.MOVE_GAP].IntValue;
+            int move_gap = sql.AppConfig[AppConfig.ID_NAME.CARRIER_GAP_DISTANCE].IntValue;
             plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_MOVE_GAP_REQ", sch.CarNo), move_gap);
             plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_FROM_TANK_REQ", sch.CarNo), sch.TankNo);
             plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_TO_TANK_REQ", sch.CarNo), 0);

@@ -12,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IO = System.IO;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms
 {
@@ -147,7 +148,7 @@ namespace Desmear.Schedule.Forms
                 Tank loader = sql.Tank["LOADER"]; // LOADER
 
                 // 작업이 있으면 입력하지 않는다.
-                List<ISchedule> schedules = sql.ISchedule.ListN(x => x.TankID.Equals(loader.ID)).Where(x => x.JobState == ISchedule.JOB_STATE.IN && 60 < waitTime).ToList();
+                List<ISchedule> schedules = sql.ISchedule.ListN(x => x.TankID.Equals(loader.ID)).Where(x => x.JobState == ISchedule.JOB_STATE.RUN && 60 < waitTime).ToList();
                 if (schedules.Count > 0)
                 {
                     // The bit is written only when its value changes, so the one-second job does
@@ -182,7 +183,7 @@ namespace Desmear.Schedule.Forms
                 Machine machine = sql.Machine.All[0];
                 // A stopped machine, disabled input or present material cancels the countdown by
                 // zeroing it, so a pending value is never written again.
-                if (machine.State == Machine.E_STATE.STOP || !machine.InputEnable || machine.MaterialEnable)
+                if (machine.State == Machine.E_STATE.MANUAL || !machine.InputEnable || machine.MaterialEnable)
                     eableWaitTime = 0;
                 // At zero the PLC word keeps the last value written (1) because nothing is sent
                 // once the count reaches zero.
@@ -261,7 +262,7 @@ namespace Desmear.Schedule.Forms
         public void GanttChartUpdateAll()
         {
             timeSchedule.Series.Clear();
-            List<ISchedule> schedules = sql.ISchedule.ListN(x => (int)x.JobState == (int)ISchedule.JOB_STATE.IN).OrderBy(x => x.MaterialID).ToList();
+            List<ISchedule> schedules = sql.ISchedule.ListN(x => (int)x.JobState == (int)ISchedule.JOB_STATE.RUN).OrderBy(x => x.MaterialID).ToList();
             schedules.FwEach(x =>
             {
                 GanttChartUpdate(x, false);
@@ -496,7 +497,7 @@ namespace Desmear.Schedule.Forms
         private void ProcessIn()
         {
             dgvProc.Rows.Clear();
-            List<ISchedule> schedules = sql.ISchedule.ListN(x => (int)x.JobState == (int)ISchedule.JOB_STATE.IN).OrderBy(x => x.MaterialID).ToList();
+            List<ISchedule> schedules = sql.ISchedule.ListN(x => (int)x.JobState == (int)ISchedule.JOB_STATE.RUN).OrderBy(x => x.MaterialID).ToList();
             schedules.FwEach(x =>
             {
                 // Remaining seconds go negative once the out time has passed; the value is not
@@ -526,7 +527,7 @@ namespace Desmear.Schedule.Forms
             try
             {
                 // 차트 저장 TIME OF INTERVAL
-                int saveSchdImgTimeOfInterval = sql.AppConfig[(int)AppConfig.ID_NAME.SaveSchdImgTimeOfInterval].IntValue;
+                int saveSchdImgTimeOfInterval = sql.AppConfig[AppConfig.ID_NAME.IMAGE_SNAPSHOT_TIME].IntValue;
                 // Post-increment means the counter is compared before it advances; with an
                 // interval of 60 an image is saved on every 60th tick. A configured interval of
                 // zero throws a divide-by-zero, which the catch logs, and nothing after it runs
@@ -561,8 +562,8 @@ namespace Desmear.Schedule.Forms
         {
             try
             {
-                string SchedulePath = sql.AppConfig[(int)AppConfig.ID_NAME.SaveSchdImgPath].Value;
-                int backMonth = sql.AppConfig[(int)AppConfig.ID_NAME.SaveSchdImgMonth].IntValue; // deleteAfter(month) property
+                string SchedulePath = sql.AppConfig[AppConfig.ID_NAME.IMAGE_PATH].Value;
+                int backMonth = sql.AppConfig[AppConfig.ID_NAME.IMAGE_BACKUP_DAY].IntValue; // deleteAfter(month) property
 
                 if (!Directory.Exists(SchedulePath))
                 {

@@ -5,7 +5,7 @@ namespace Desmear.Schedule.Forms
     using System.Windows.Forms;
     using Ask;
     using Ask.Forms;
-    using Ask.View;
+    using Desmear.Fw.SQL;
 
     public class FormReport : AskFormSubMenu
     {

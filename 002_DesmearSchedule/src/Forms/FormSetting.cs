@@ -5,21 +5,9 @@ using System.Windows.Forms;
 
 using Ask;
 using Ask.Forms;
-using Ask.Forms.Basis;
-using Ask.Forms.Buttons;
-using Ask.Forms.Common;
-using Ask.Forms.DockForm;
-using Ask.Forms.Grids;
-using Ask.Forms.Inputs;
-using Ask.Forms.Layer2;
-using Ask.Forms.Panels;
-using Ask.Forms.Popups;
-using Ask.Forms.Tags;
-using Ask.Forms.Utils;
 
 using Floware;
 using Floware.Concurrent;
-using Floware.EditorUtils;
 using Floware.LINQ;
 using Floware.PLC;
 using Floware.PLC.MEW;
@@ -31,6 +19,8 @@ using Desmear.Fw.MODEL;
 using Desmear.Fw.MODEL.ENUM;
 
 using Desmear.Schedule.Forms.Common;
+using Desmear.Schedule.Logic.PLC;
+using Desmear.Fw.SQL;
 
 namespace Desmear.Schedule.Forms
 {

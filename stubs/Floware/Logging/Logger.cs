@@ -43,7 +43,9 @@ namespace Floware.Logging
                     };
                     layout.ActivateOptions();
                     file.ActivateOptions();
-                    BasicConfigurator.Configure(LogManager.GetRepository(typeof(Logger).Assembly), file);
+                    var repository = LogManager.GetRepository(typeof(Logger).Assembly);
+                    BasicConfigurator.Configure(repository, file);
+                    repository.Threshold = log4net.Core.Level.Info;
                     ready = true;
                 }
             }
@@ -53,6 +55,8 @@ namespace Floware.Logging
         public void I(string fmt, params object[] args) { log.Info(fmt.FwFormat(args)); }
         public void W(string fmt, params object[] args) { log.Warn(fmt.FwFormat(args)); }
         public void E(string fmt, params object[] args) { log.Error(fmt.FwFormat(args)); }
+        public void I(Exception e) { log.Info(e.Message, e); }
+        public void W(Exception e) { log.Warn(e.Message, e); }
         public void E(Exception e) { log.Error(e.Message, e); }
     }
 }

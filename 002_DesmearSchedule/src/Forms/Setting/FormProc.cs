@@ -4,13 +4,11 @@ using Floware.PLC.Model;
 using Floware.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using Desmear.Fw.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,6 +16,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using DevExpress.XtraPrinting;
+using Desmear.Schedule.Logic.PLC;
 
 namespace Desmear.Schedule.Forms.Setting {
   public partial class FormProc : FormContentBase {
