@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Ask.Forms;
 using Desmear.Fw.SQL;
 using Desmear.Schedule.Forms;
+using Desmear.Schedule.Forms.Common;
+using Desmear.Schedule.Forms.Report;
 using Desmear.Schedule.Forms.Setting;
 using Floware.PLC.SLMP;
 
@@ -33,12 +35,18 @@ namespace Desmear.Schedule
             FormEvent.plc = plc;
             FormEvent.formBoot = boot;
 
+            AskViews.Add("formMain", new FormMain());
             AskViews.Add("formDesmear", new FormDesmear());
             AskViews.Add("formSetting", new FormSetting { sql = sql, plc = plc });
             AskViews.Add("formReport", new FormReport { sql = sql, plc = plc });
             AskViews.Add("formGroup", new FormGroup());
             AskViews.Add("formProc", new FormProc());
             AskViews.Add("formTank", new FormTank());
+            AskViews.Add("formPassword", new FormPassword());
+            AskViews.Add("formConfig", new FormConfig());
+            AskViews.Add("formCarrier", new FormCarrier());
+            AskViews.Add("formIOMonitor", new FormIOMonitor());
+            AskViews.Add("formHistory", new FormHistory());
             return boot;
         }
     }
