@@ -2,7 +2,7 @@
 # One script for the project: ./run.sh test | build | start | plc [port]
 #   test   installs what is missing, builds everything and runs all the tests
 #   build  installs what is missing and builds the solution
-#   start  starts the PLC stand-in (stubs/PlcSim) and the scheduler program
+#   start  starts the scheduler program and the PLC stand-in (stubs/PlcSim), which reads this terminal
 #   plc    runs the PLC stand-in alone in this terminal (type `set NAME VALUE` / `get NAME`)
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -10,7 +10,7 @@ CONF=Release
 export MONO_IOMAP=all
 
 setup() {
-  local pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-sqlite4.0-cil libmono-system-configuration4.0-cil libmono-system-data4.0-cil xvfb xauth"
+  local pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-sqlite4.0-cil libmono-system-configuration4.0-cil libmono-system-data4.0-cil xvfb xauth fonts-nanum"
   local missing=""
   for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
   if [ -n "$missing" ]; then
@@ -37,15 +37,16 @@ case "${1:-test}" in
     gui "$runner" tests/bin/$CONF/net48/Desmear.Tests.dll -noshadow -parallel none
     ;;
   plc)
+    build
     mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" 002_DesmearSchedule/bin/$CONF/net48/Config/Map_Desmear.xlsx
     ;;
   start)
     build
     out=002_DesmearSchedule/bin/$CONF/net48
-    sleep 1000000 | mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" $out/Config/Map_Desmear.xlsx &
-    sim=$!
-    trap 'kill $sim 2>/dev/null || true' EXIT
-    (cd $out && gui Desmear.Schedule.exe)
+    (cd $out && gui Desmear.Schedule.exe) &
+    trap 'pkill -f Desmear.Schedule.exe || true' EXIT
+    # The PLC stand-in runs in this terminal: type `set NAME VALUE` / `get NAME` here; Ctrl-C ends both.
+    mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" $out/Config/Map_Desmear.xlsx
     ;;
   *) echo "usage: $0 test|build|start|plc [port]" >&2; exit 2 ;;
 esac

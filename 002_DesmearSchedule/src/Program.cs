@@ -11,7 +11,7 @@ using Floware.PLC.SLMP;
 
 namespace Desmear.Schedule
 {
-    static class Program
+    public static class Program
     {
         [STAThread]
         static void Main()
