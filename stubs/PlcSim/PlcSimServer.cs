@@ -89,13 +89,24 @@ namespace PlcSim
         /// <summary>Listens on 127.0.0.1:port (0 = a free port, see Port) and starts the carrier job watcher.</summary>
         public void Start(int port)
         {
+            // A restarted stand-in takes its port back at once, past the closed connections' TIME_WAIT
+            // (ReuseAddress); under Mono that would also let two servers share the port, hence the probe.
+            if (port != 0 && InUse(port)) throw new IOException($"127.0.0.1:{port} is already in use");
             listener = new TcpListener(IPAddress.Loopback, port);
-            // A restarted stand-in takes its port back at once, past the closed connections' TIME_WAIT.
             listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             new Thread(Accept) { IsBackground = true, Name = "PlcSim accept" }.Start();
             new Thread(WatchJobs) { IsBackground = true, Name = "PlcSim jobs" }.Start();
+        }
+
+        static bool InUse(int port)
+        {
+            using (var c = new TcpClient())
+            {
+                try { return c.ConnectAsync(IPAddress.Loopback, port).Wait(500) && c.Connected; }
+                catch (Exception) { return false; }
+            }
         }
 
         public void Dispose()

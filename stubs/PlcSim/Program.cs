@@ -1,6 +1,7 @@
 // Stands in for the line's PLC (a device this machine lacks): the console front of PlcSimServer.
 // Usage: PlcSim.exe <port> <map.xlsx>; standard input lines `set NAME VALUE` and `get NAME`.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 namespace PlcSim
@@ -14,10 +15,20 @@ namespace PlcSim
                 Console.Error.WriteLine("usage: PlcSim.exe <port> <Map_Desmear.xlsx>");
                 return 2;
             }
-            var map = PlcSimServer.LoadMap(args[1]);
-            var sim = new PlcSimServer(map);
-            sim.Log += msg => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff ") + msg);
-            sim.Start(port);
+            List<SimTag> map;
+            var sim = default(PlcSimServer);
+            try
+            {
+                map = PlcSimServer.LoadMap(args[1]);
+                sim = new PlcSimServer(map);
+                sim.Log += msg => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff ") + msg);
+                sim.Start(port);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("PlcSim: " + e.Message);
+                return 1;
+            }
             Console.WriteLine($"PlcSim: SLMP 3E binary on 127.0.0.1:{sim.Port}, {map.Count} tags from {args[1]}");
             Console.WriteLine("commands: set NAME VALUE | get NAME");
             string line;

@@ -33,11 +33,15 @@ namespace Floware.SQL
             {
                 foreach (var sheet in MiniExcel.GetSheetNames(path))
                 {
-                    var cols = MiniExcel.GetColumns(path, true, sheet).Select(c => c?.ToString() ?? "")
+                    var cols = (MiniExcel.GetColumns(path, true, sheet) ?? new string[0]).Select(c => c?.ToString() ?? "")
                         .Where(c => c.Length > 0).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
                     string table = Quote(sheet + "$");
+                    if (cols.Count == 0)   // an empty sheet: a table with no rows
+                    {
+                        nss.Exec($"CREATE TABLE {table} (\"_\" TEXT)");
+                        continue;
+                    }
                     nss.Exec($"CREATE TABLE {table} ({string.Join(", ", cols.Select(c => Quote(c) + " TEXT"))})");
-                    if (cols.Count == 0) continue;
                     string insert = $"INSERT INTO {table} ({string.Join(", ", cols.Select(Quote))}) VALUES ({string.Join(", ", cols.Select((c, i) => "@p" + i))})";
                     foreach (object o in MiniExcel.Query(path, true, sheet))
                     {
