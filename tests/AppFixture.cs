@@ -87,7 +87,8 @@ namespace Desmear.Tests
                     Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                     if (dialog == null || dialog == last) return;
                     last = dialog;
-                    steps[next++](dialog);
+                    Action<Form> step = steps[next++];
+                    dialog.BeginInvoke(new Action(() => step(dialog)));   // a step may open the next dialog: not inside this tick
                 };
                 timer.Start();
             });
@@ -106,7 +107,7 @@ namespace Desmear.Tests
 
         public void Dispose()
         {
-            Ui(() => Boot.Close());
+            Ui(() => { View<Form>("formPassword").Dispose(); Boot.Close(); });
             Sim.Dispose();
         }
     }

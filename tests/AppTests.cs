@@ -31,5 +31,98 @@ namespace Desmear.Tests
             Assert.True(fx.Ui(() => desmear.Visible));
             Assert.Equal(2, fx.Ui(() => ((DataGridView)desmear.Controls.Find("dgvJig", true)[0]).Rows.Count));
         }
+
+        static GridView Grid(Form view) { return (GridView)((GridControl)view.Controls.Find("gc", true)[0]).MainView; }
+
+        static int Row(GridView gv, string id)
+        {
+            int i = 0;
+            while (i < 100 && !id.Equals(gv.GetRowCellValue(i, "ID"))) i++;
+            return i;
+        }
+
+        static Action<Form> Password(string text, string button)
+        {
+            return f => { f.Controls.Find("tbPassword", true)[0].Text = text; AppFixture.Click(button)(f); };
+        }
+
+        [Fact]
+        public void Password_RefusesAWrongEntryAndOpensTheViewOnTheRightOne()
+        {
+            var setting = fx.View<FormSetting>("formSetting");
+            var config = fx.View<FormConfig>("formConfig");
+            fx.Ui(() => fx.Boot.AskBottomB3.PerformClick());
+
+            fx.Answer(Password("0000", "OK"), AppFixture.Click("OK"), Password("", "OK"), AppFixture.Click("OK"), AppFixture.Click("Cancel"));
+            fx.Ui(() => setting.btnMenu1.PerformClick());
+            Assert.False(fx.Ui(() => config.Visible));
+
+            fx.Answer(Password("1234", "OK"));
+            fx.Ui(() => setting.btnMenu1.PerformClick());
+            Assert.True(fx.Ui(() => config.Visible));
+        }
+
+        [Fact]
+        public void Config_ValueEditedInTheGridIsSavedAndReadBack()
+        {
+            var config = fx.View<FormConfig>("formConfig");
+            fx.Ui(() => { fx.Boot.AskBottomB3.PerformClick(); fx.View<FormSetting>("formSetting").Show(0); });
+            string key = AppConfig.ID_NAME.IMAGE_SNAPSHOT_TIME.ToString();
+            fx.Ui(() =>
+            {
+                var gv = Grid(config);
+                int h = Row(gv, key);
+                gv.SetRowCellValue(h, "Value", "75");
+                Assert.True(gv.UpdateCurrentRow());
+            });
+            Assert.Equal(75, fx.Sql.AppConfig[AppConfig.ID_NAME.IMAGE_SNAPSHOT_TIME].IntValue);
+            Assert.Equal("75", fx.Sql.AppConfig.GetN(x => x.ID == key).Value);
+        }
+
+        [Fact]
+        public void Carrier_AddedAndRemovedThroughTheGrid()
+        {
+            var carrier = fx.View<FormCarrier>("formCarrier");
+            fx.Ui(() => { fx.Boot.AskBottomB3.PerformClick(); fx.View<FormSetting>("formSetting").Show(1); });
+            fx.Ui(() =>
+            {
+                var gv = Grid(carrier);
+                gv.SetRowCellValue(GridControl.NewItemRowHandle, "ID", "CAR1");
+                Assert.False(gv.UpdateCurrentRow());
+                gv.SetRowCellValue(GridControl.NewItemRowHandle, "ID", "CAR9");
+                gv.SetRowCellValue(GridControl.NewItemRowHandle, "No", 9);
+                gv.SetRowCellValue(GridControl.NewItemRowHandle, "MaxNo", 5);
+                Assert.True(gv.UpdateCurrentRow());
+            });
+            Assert.Equal(5, fx.Sql.Carrier["CAR9"].MaxNo);
+
+            fx.Answer(AppFixture.Click("Yes"));
+            fx.Ui(() =>
+            {
+                var gv = Grid(carrier);
+                gv.FocusedRowHandle = Row(gv, "CAR9");
+                ((GridControl)carrier.Controls.Find("gc", true)[0]).EmbeddedNavigator.Buttons.Remove.PerformClick();
+            });
+            Assert.False(fx.Sql.Carrier.HasK("CAR9"));
+            Assert.Equal(2, fx.Sql.Carrier.All.Count);
+        }
+
+        [Fact]
+        public void Report_ShowsHistoryNewestFirstAndHistoryClearEmptiesIt()
+        {
+            foreach (string lot in new[] { "OLD", "NEW" })
+            {
+                fx.Sql.HisSchedule.Add(new ISchedule { LotID = lot, TankID = "NI1", InTime = DateTime.Now.AddSeconds(-60) }, DateTime.Now);
+                System.Threading.Thread.Sleep(20);
+            }
+            fx.Ui(() => fx.Boot.AskBottomB4.PerformClick());
+            var history = fx.View<FormHistory>("formHistory");
+            Assert.True(fx.Ui(() => history.Visible));
+            Assert.Equal(new object[] { "NEW", "OLD" }, fx.Ui(() => new[] { Grid(history).GetRowCellValue(0, "LotID"), Grid(history).GetRowCellValue(1, "LotID") }));
+
+            fx.Answer(AppFixture.Click("Yes"));
+            fx.Ui(() => { fx.Boot.AskBottomB3.PerformClick(); fx.View<FormSetting>("formSetting").btnMenu8.PerformClick(); });
+            Assert.Empty(fx.Sql.HisSchedule.All);
+        }
     }
 }
