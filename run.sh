@@ -34,7 +34,12 @@ case "${1:-test}" in
   test)
     build
     runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-    gui "$runner" tests/bin/$CONF/net48/Desmear.Tests.dll -noshadow -parallel none
+    out=$(mktemp)
+    gui "$runner" tests/bin/$CONF/net48/Desmear.Tests.dll -noshadow -parallel none | tee "$out"
+    # The summary again as a plain "N passed, N failed" line.
+    sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
+      while read -r total errors failed skipped; do echo "$((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"; done
+    rm -f "$out"
     ;;
   plc)
     build

@@ -58,6 +58,7 @@ namespace Desmear.Schedule.Forms.Setting
             this.dgvIO.Columns[3].HeaderText = "SubNo";
             this.dgvIO.Columns[4].HeaderText = "Kind";
             this.dgvIO.Columns[5].HeaderText = "Value";
+            this.dgvIO.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvIO.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvIO.Name = "dgvIO";
             this.dgvIO.ReadOnly = true;
