@@ -187,12 +187,25 @@ namespace Desmear.Tests
                 fx.Set("EQP_TANK1_STATUS", 1);
                 Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_PANEL_BUILT_IN_ENABLE") == "0", 10000), "built-in input still enabled on a full loader");
             }
-            Occupy(30);
+            Occupy(30);   // so the input-able time is well above 0
             fx.Sim.Set("EQP_INPUT_RECIPE", "R001");
             Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_PANEL_BUILT_IN_ENABLE") == "1", 10000), "input not enabled for the bar");
             Assert.True(AppFixture.Until(() => fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME") > 0, 5000), "no input-able time");
             int first = fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME");
             Assert.True(AppFixture.Until(() => fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME") < first, 5000), "the input-able time does not count down");
+        }
+
+        [Fact]
+        public void ChartImage_IsSavedInTheImageFolder()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "desmear_img_" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                using (Setting(AppConfig.ID_NAME.IMAGE_PATH, dir))
+                using (Setting(AppConfig.ID_NAME.IMAGE_SNAPSHOT_TIME, "1"))
+                    Assert.True(AppFixture.Until(() => System.IO.Directory.Exists(dir) && System.IO.Directory.GetFiles(dir, "*.jpg").Length > 0, 5000), "no chart image in " + dir);
+            }
+            finally { if (System.IO.Directory.Exists(dir)) System.IO.Directory.Delete(dir, true); }
         }
 
         /// <summary>MANUAL→AUTO with a panel of R001 (lot) ready at the loader.</summary>
