@@ -52,7 +52,7 @@ namespace Desmear.Tests
                 Assert.True(steps[i].InTime >= steps[i - 1].InAbleTime.AddSeconds(-1), "step " + i + " starts before the panel can be there");
             }
             Assert.Equal(rcp.Skip(1).Take(3).Select(x => x.Value), steps.Skip(1).Take(3).Select(x => x.RcpValue));
-            Assert.Equal(mat.ID, fx.Sim.GetInt("SCH_PANEL_ID_REQ"));
+            Assert.True(AppFixture.Until(() => fx.Sim.GetInt("SCH_PANEL_ID_REQ") == mat.ID, 3000), "panel id not sent");
         }
 
         [Fact]
@@ -65,9 +65,10 @@ namespace Desmear.Tests
             }
             var steps = fx.Sql.ISchedule.All.OrderBy(x => x.SeqNo).ToList();
             Assert.Equal(ISchedule.JOB_STATE.COMPLETE, steps[0].JobState);
-            Assert.Equal(new[] { "1", "0", "0" }, new[] { "EQP_TANK2_IN_COMP", "SCH_CAR1_JOB_START_REQ", "SCH_CARRIER1_JOB_END_COMP" }.Select(fx.Sim.Get));
+            // the job-end handshake follows; the history row comes after it
+            Assert.True(AppFixture.Until(() => fx.Sql.HisSchedule.HasN(x => x.MaterialID == steps[0].MaterialID && x.TankID == "LOADER"), 5000), "no history row");
+            Assert.Equal(new[] { "1", "0", "0", "0" }, new[] { "EQP_TANK2_IN_COMP", "SCH_CAR1_JOB_START_REQ", "SCH_CARRIER1_JOB_END_COMP", "EQP_CARRIER1_JOB_END_REQ" }.Select(fx.Sim.Get));
             Assert.Equal(2, fx.Sim.GetInt("EQP_CAR1_POS"));
-            Assert.True(AppFixture.Until(() => fx.Sql.HisSchedule.HasN(x => x.MaterialID == steps[0].MaterialID && x.TankID == "LOADER"), 3000), "no history row");
             Assert.True(AppFixture.Until(() => !fx.Sql.Carrier["CAR1"].JobState, 3000));
             fx.Sql.HisSchedule.DelN(x => x.MaterialID == steps[0].MaterialID);
         }
