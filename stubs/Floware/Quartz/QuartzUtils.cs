@@ -25,6 +25,8 @@ namespace Floware.Quartz
                 {
                     scheduler = new StdSchedulerFactory().GetScheduler().Result;
                     scheduler.Start().Wait();
+                    // Stopped with its AppDomain: Mono's unload (a test host's) otherwise waits on the scheduler thread.
+                    AppDomain.CurrentDomain.DomainUnload += (s, e) => scheduler.Shutdown(false).Wait(5000);
                 }
             }
             var job = JobBuilder.Create<ActionJob>().WithIdentity(name).Build();
