@@ -1,5 +1,5 @@
-// The program's start (issue: 002 builds and starts) and its views (formMain, FormPassword,
-// formConfig, formCarrier, formHistory), through the forms as FormBoot and FormSetting reach them.
+// The program's start and its views (FormPassword, formConfig, formCarrier, formIOMonitor,
+// formHistory), through the forms as FormBoot, FormSetting and FormReport reach them.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -105,6 +105,17 @@ namespace Desmear.Tests
             });
             Assert.False(fx.Sql.Carrier.HasK("CAR9"));
             Assert.Equal(2, fx.Sql.Carrier.All.Count);
+        }
+
+        [Fact]
+        public void IOMonitor_ListsEveryTagAndFollowsItsValue()
+        {
+            var grid = (DataGridView)fx.View<FormIOMonitor>("formIOMonitor").Controls.Find("dgvIO", true)[0];
+            Func<string> mto = () => fx.Ui(() => grid.Rows.Cast<DataGridViewRow>().First(r => "EQP_MTO".Equals(r.Cells[0].Value)).Cells[5].Value.ToString());
+            Assert.True(fx.Ui(() => grid.Rows.Count) >= fx.Sim.Tags.Count);
+            fx.Sim.Set("EQP_MTO", "3");
+            Assert.True(AppFixture.Until(() => mto() == "3", 3000));
+            fx.Sim.Set("EQP_MTO", "0");
         }
 
         [Fact]
