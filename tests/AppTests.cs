@@ -112,7 +112,7 @@ namespace Desmear.Tests
         {
             var grid = (DataGridView)fx.View<FormIOMonitor>("formIOMonitor").Controls.Find("dgvIO", true)[0];
             Func<string> mto = () => fx.Ui(() => grid.Rows.Cast<DataGridViewRow>().First(r => "EQP_MTO".Equals(r.Cells[0].Value)).Cells[5].Value.ToString());
-            Assert.True(fx.Ui(() => grid.Rows.Count) >= fx.Sim.Tags.Count);
+            Assert.True(AppFixture.Until(() => fx.Ui(() => grid.Rows.Count) >= fx.Sim.Tags.Count, 3000));
             fx.Sim.Set("EQP_MTO", "3");
             Assert.True(AppFixture.Until(() => mto() == "3", 3000));
             fx.Sim.Set("EQP_MTO", "0");
