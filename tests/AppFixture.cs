@@ -27,7 +27,7 @@ namespace Desmear.Tests
         public AppFixture()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            Sim = new PlcSimServer(PlcSimServer.LoadMap(PlcSimFixture.MapPath)) { StepMs = 100 };
+            Sim = new PlcSimServer(PlcSimServer.LoadMap(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Map_Desmear.xlsx"))) { StepMs = 100 };
             Sim.Start(0);
             var loaded = new ManualResetEvent(false);
             var ui = new Thread(() =>

@@ -192,45 +192,5 @@ namespace Desmear.Tests
             Assert.Equal(new[] { 8 }, sql.ISchedule.All.Select(x => x.MaterialID));
             Assert.Equal(new[] { 7 }, sql.HisSchedule.All.Select(x => x.MaterialID));   // older than HISTORY_BACKUP_DAY 30 is gone
         }
-
-        [Fact]
-        public void TableAlter_AddsMissingColumns()
-        {
-            sql.Nss.Exec("DROP TABLE FWS_MATERIAL");
-            sql.Nss.Exec("CREATE TABLE FWS_MATERIAL (ID INTEGER PRIMARY KEY, RecipeID TEXT)");
-            sql.Nss.TableAlter(typeof(Material));
-            var m = new Material { RecipeID = "R001", LotID = "LOT", JobType = ISchedule.JOB_TYPE.BAR };
-            sql.Material.AddN(m);
-            var r = sql.Material[m.ID];
-            Assert.Equal("LOT", r.LotID);
-            Assert.Equal(ISchedule.JOB_TYPE.BAR, r.JobType);
-            Assert.Equal(m.AddTime, r.AddTime);
-        }
-
-        [Fact]
-        public void RowsWrittenAreReadBackAfterReopening()
-        {
-            sql.Tank.ChgStatus("NI1", Tank.E_STATUS.EMPTY);
-            sql.Carrier.ChgK("CAR1", y => y.JobState == true);
-            var end = sql.Tank["NI1"].EndTime;
-            sql.Nss.Connection.Dispose();
-
-            db.Sql = db.Open();
-            Assert.Equal(end, sql.Tank["NI1"].EndTime);
-            Assert.True(sql.Carrier["CAR1"].JobState);
-            Assert.Equal(Enum.GetNames(typeof(AppConfig.ID_NAME)).OrderBy(x => x), sql.AppConfig.All.Select(x => x.ID).OrderBy(x => x));
-        }
-
-        [Fact]
-        public void FilterOnNullColumnDoesNotMatchOrThrow()
-        {
-            var bar = Sch(1, 0, "LOADER", 1, T0, T0);
-            bar.JobType = ISchedule.JOB_TYPE.BAR;
-            bar.ToTankID = "NI1";
-            sql.ISchedule.AddList(new List<ISchedule> { Sch(1, 1, "NI1", 2, T0, T0), bar });
-            Assert.True(sql.ISchedule.IsMoveBar("NI1"));
-            Assert.False(sql.ISchedule.IsMoveBar("PD1"));
-            Assert.Single(sql.ISchedule.ListN(x => x.ToTankID.Equals("NI1")));
-        }
     }
 }

@@ -34,7 +34,6 @@ namespace Floware.PLC.SLMP
         TcpClient client;
         NetworkStream stream;
         volatile bool connected;
-        CancellationTokenSource stop;
         Thread monitor;
 
         public PFConfig Config { get; } = new PFConfig();
@@ -76,28 +75,9 @@ namespace Floware.PLC.SLMP
             lock (stateLock)
             {
                 if (monitor != null) return;
-                stop = new CancellationTokenSource();
-                var token = stop.Token;
-                monitor = new Thread(() => Monitor(token)) { IsBackground = true, Name = "SLMP monitor " + Config.ID };
+                monitor = new Thread(Monitor) { IsBackground = true, Name = "SLMP monitor " + Config.ID };
                 monitor.Start();
             }
-        }
-
-        /// <summary>Stops the monitor and the heartbeats and closes the connection (OnDisconnect follows
-        /// if it was connected).</summary>
-        public void Disconnect()
-        {
-            Thread t;
-            lock (stateLock)
-            {
-                heartBeats.Clear();
-                if (monitor == null) return;
-                stop.Cancel();
-                t = monitor;
-                monitor = null;
-            }
-            Close();
-            if (t != Thread.CurrentThread) t.Join(5000);
         }
 
         public BitBlock ReadBit(string name)
@@ -171,10 +151,10 @@ namespace Floware.PLC.SLMP
         public void FakeBitChgd(BitBlock block) { Safe(() => OnBitChanged?.Invoke(block)); }
 
         #region monitor
-        void Monitor(CancellationToken token)
+        void Monitor()
         {
             bool wasConnected = false, failLogged = false;
-            while (!token.IsCancellationRequested)
+            while (true)
             {
                 if (!connected)
                 {
@@ -188,7 +168,7 @@ namespace Floware.PLC.SLMP
                     {
                         if (!failLogged) Log($"PLC {Config.ID} connect to {Config.IpAddress}:{Config.Port} failed, retrying");
                         failLogged = true;
-                        token.WaitHandle.WaitOne(RETRY_MS);
+                        Thread.Sleep(RETRY_MS);
                         continue;
                     }
                     failLogged = false;
@@ -203,10 +183,8 @@ namespace Floware.PLC.SLMP
                     Safe(() => OnEveryContdCallbackEnd?.Invoke(Config));
                 }
                 catch (Exception e) { Log($"PLC {Config.ID} read failed: {e.Message}"); }
-                token.WaitHandle.WaitOne(Math.Max(Config.MonitorInterval, 10));
+                Thread.Sleep(Math.Max(Config.MonitorInterval, 10));
             }
-            Close();
-            if (wasConnected) Safe(() => OnDisconnect?.Invoke(Config.ID));
         }
 
         /// <summary>One batch read per group over its blocks' address span, then the events of the
