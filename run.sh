@@ -48,8 +48,12 @@ case "${1:-test}" in
   start)
     build
     out=002_DesmearSchedule/bin/$CONF/net48
+    # The program gets a process group of its own (set -m), so the trap ends it and nothing else.
+    set -m
     (cd $out && gui Desmear.Schedule.exe) &
-    trap 'pkill -f Desmear.Schedule.exe || true' EXIT
+    set +m
+    app=$!
+    trap 'kill -- -$app 2>/dev/null || true' EXIT
     # The PLC stand-in runs in this terminal: type `set NAME VALUE` / `get NAME` here; Ctrl-C ends both.
     mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" $out/Config/Map_Desmear.xlsx
     ;;

@@ -65,7 +65,7 @@ namespace Desmear.Schedule.Forms
                 foreach (var car in cars)
                 {
                     // Each Carrier row is coloured as a whole: Lime while its State is
-                    // TRANSPORT_FORWARD, otherwise White, so every refresh repaints all rows.
+                    // RUN, otherwise White, so every refresh repaints all rows.
                     var rIdx = dgvJig.Rows.Add(car.ToArray());
                     var bgColor = car.State == Fw.MODEL.Carrier.E_CAR_STATE.RUN ? System.Drawing.Color.Lime : System.Drawing.Color.White;
                     foreach (DataGridViewCell cell in dgvJig.Rows[rIdx].Cells)

@@ -311,7 +311,7 @@ namespace Desmear.Schedule.Forms {
                             sql.Tank.ChgStatus(unloaderTnk.ID, sts);
                     }
 
-                    // Pausing the loader tank cancels any pending bar output or buffer move
+                    // A panel in the loader tank cancels any pending bar output or buffer move
                     // request.
                     if (sts == Tank.E_STATUS.PANEL && loaderTnk.TankNo == block.SubNo) {
                         plc.WriteBit(WR_BIT.SCH_BAR_OUTPUT_REQ.ToString(), false);

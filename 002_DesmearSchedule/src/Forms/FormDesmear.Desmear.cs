@@ -152,7 +152,7 @@ namespace Desmear.Schedule.Forms
         {
             try
             {
-                // Runs only when connected, not in semi mode, the machine is idle with input
+                // Runs only when connected, not in semi mode, the machine is not in MANUAL with input
                 // disabled, the loader is empty, and no bar is already headed for the loader.
                 if (!plc.IsConnected) return;
 
