@@ -1,6 +1,7 @@
 // The SCHEDULE screen's jobs (issue 6) against the PLC stand-in, through FormDesmear and FormBoot
-// as Program.Start joins them: loader scheduling, a carrier transfer, the line's requests (recipe
-// info, recipe change, all clear), the dip-time alarm, the QR box, and the rules they rest on.
+// as Program.Start joins them: loader scheduling, a carrier transfer, a bar carried to the loader,
+// the line's requests (recipe info, recipe change, all clear), the dip-time alarm, the QR box, and
+// the rules they rest on.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -27,6 +28,7 @@ namespace Desmear.Tests
             fx.Sim.Set("EQP_INPUT_RECIPE", "");
             fx.Sim.Set("EQP_BCRID", "");
             fx.Sim.Set("SCH_INPUT_ENABLE_TIME", "0");
+            for (int n = 1; n <= 3; n++) { fx.Sim.Set($"EQP_TANK{n}_STATUS", "0"); fx.Sim.Set($"EQP_TANK{n}_PANEL_ID", "0"); }
             fx.Set("EQP_TANK1_STATUS", 0);
             fx.Sql.ISchedule.Clean();
             fx.Sql.Material.Clean();
@@ -69,8 +71,26 @@ namespace Desmear.Tests
             Assert.True(AppFixture.Until(() => fx.Sql.HisSchedule.HasN(x => x.MaterialID == steps[0].MaterialID && x.TankID == "LOADER"), 5000), "no history row");
             Assert.Equal(new[] { "1", "0", "0", "0" }, new[] { "EQP_TANK2_IN_COMP", "SCH_CAR1_JOB_START_REQ", "SCH_CARRIER1_JOB_END_COMP", "EQP_CARRIER1_JOB_END_REQ" }.Select(fx.Sim.Get));
             Assert.Equal(2, fx.Sim.GetInt("EQP_CAR1_POS"));
+            // the line reports the panel's new place: the program moves the material and the tanks' status on
+            Assert.Equal(2, fx.Sql.Material[steps[0].MaterialID].TankNo);
+            Assert.Equal(new[] { Tank.E_STATUS.EMPTY, Tank.E_STATUS.PANEL }, new[] { "LOADER", "NI1" }.Select(t => fx.Sql.Tank[t].Status).ToArray());
             Assert.True(AppFixture.Until(() => !fx.Sql.Carrier["CAR1"].JobState, 3000));
             fx.Sql.HisSchedule.DelN(x => x.MaterialID == steps[0].MaterialID);
+        }
+
+        [Fact]
+        public void BarInATank_IsCarriedToTheEmptyLoaderOnce_AndItsDummyMaterialIsDeletedThere()
+        {
+            fx.Sim.Set("EQP_MAIN_EQ_STATUS", "1");
+            fx.Set("EQP_TANK3_STATUS", 1);
+            Assert.True(AppFixture.Until(() => fx.Sql.Material.All.Any(x => x.JobType == ISchedule.JOB_TYPE.BAR), 10000), "no bar scheduled");
+            int bar = fx.Sql.Material.All.Single().ID;
+            Assert.True(AppFixture.Until(() => fx.Sql.HisSchedule.HasN(x => x.MaterialID == bar), 30000), "bar not carried");
+            Assert.Equal(new[] { "PD1" }, fx.Sql.HisSchedule.ListN(x => x.MaterialID == bar).Select(x => x.TankID));
+            Assert.Equal(Tank.E_STATUS.BAR, fx.Sql.Tank["LOADER"].Status);
+            Assert.Empty(fx.Sql.Material.All);
+            Assert.Empty(fx.Sql.ISchedule.All);
+            fx.Sql.HisSchedule.DelN(x => x.MaterialID == bar);
         }
 
         [Fact]

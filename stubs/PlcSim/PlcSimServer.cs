@@ -5,7 +5,10 @@
 // the way the line does: SCH_CAR{n}_JOB_START_REQ on -> EQP_CARRIER{n}_JOB_START_COMP on, then
 // EQP_TANK{from}_IN_COMP off, EQP_CAR{n}_POS = to, EQP_TANK{to}_IN_COMP on (to 0: a move with no load,
 // only POS = from), EQP_CARRIER{n}_JOB_END_REQ on; SCH_CARRIER{n}_JOB_END_COMP on -> JOB_END_REQ and
-// JOB_START_COMP off. Nothing more.
+// JOB_START_COMP off. With a load, the panel's place moves with it: once it has left, EQP_TANK{from}_STATUS
+// and _PANEL_ID go to 0 (and the loader's ready bits off when from is the loader's tank); before
+// IN_COMP on, EQP_TANK{to}_PANEL_ID = SCH_CAR{n}_PANELID_KEY_IN_REQ and _STATUS = from's old status.
+// Nothing more.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,6 +27,7 @@ namespace PlcSim
     public class SimTag
     {
         public string Name { get; set; }
+        public string SubText { get; set; }
         public bool IsBit { get; set; }
         public int Address { get; set; }
         public int Words { get; set; } = 1;
@@ -42,6 +46,7 @@ namespace PlcSim
         readonly object mem = new object();
         readonly Dictionary<string, SimTag> tags;
         readonly List<int> carriers;
+        readonly HashSet<int> loaderTanks;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
         TcpListener listener;
 
@@ -54,6 +59,8 @@ namespace PlcSim
             tags = map.ToDictionary(t => t.Name);
             carriers = tags.Keys.Select(k => Regex.Match(k, @"^SCH_CAR(\d+)_JOB_START_REQ$"))
                 .Where(m => m.Success).Select(m => int.Parse(m.Groups[1].Value)).OrderBy(n => n).ToList();
+            loaderTanks = new HashSet<int>(tags.Values.Where(t => t.SubText == "LOADER").Select(t => Regex.Match(t.Name, @"^EQP_TANK(\d+)_"))
+                .Where(m => m.Success).Select(m => int.Parse(m.Groups[1].Value)));
         }
 
         /// <summary>The tags of the map's sheets B_EQ_ALARM, B_EQ, B_CIM (bits) and W_EQ, W_CIM (words).</summary>
@@ -70,7 +77,7 @@ namespace PlcSim
                     bool text = string.Equals((r.Format ?? "").Trim(), "ASCII", StringComparison.OrdinalIgnoreCase);
                     list.Add(new SimTag
                     {
-                        Name = r.TagName, IsBit = bit, Address = r.Addr, IsText = !bit && text,
+                        Name = r.TagName, SubText = r.SubText, IsBit = bit, Address = r.Addr, IsText = !bit && text,
                         Words = bit ? 1 : text ? Math.Max(r.Point, 1) : r.Point == 2 ? 2 : 1,
                     });
                 }
@@ -82,6 +89,7 @@ namespace PlcSim
         {
             public int Addr { get; set; }
             public string TagName { get; set; }
+            public string SubText { get; set; }
             public int Point { get; set; }
             public string Format { get; set; }
         }
@@ -211,7 +219,12 @@ namespace PlcSim
                 if (to != 0)
                 {
                     Step($"EQP_TANK{from}_IN_COMP", "0");
+                    string status = Get($"EQP_TANK{from}_STATUS");
+                    var leave = new List<string> { $"EQP_TANK{from}_STATUS", "0", $"EQP_TANK{from}_PANEL_ID", "0" };
+                    if (loaderTanks.Contains(from)) leave.AddRange(new[] { "EQP_LOAD_INPUT_READY_PANEL", "0", "EQP_LOAD_INPUT_READY_DUMMY", "0" });
+                    Step(leave.ToArray());
                     Step($"EQP_CAR{n}_POS", to.ToString());
+                    Step($"EQP_TANK{to}_PANEL_ID", Get($"SCH_CAR{n}_PANELID_KEY_IN_REQ"), $"EQP_TANK{to}_STATUS", status);
                     Step($"EQP_TANK{to}_IN_COMP", "1");
                 }
                 else Step($"EQP_CAR{n}_POS", from.ToString());
@@ -231,12 +244,17 @@ namespace PlcSim
             catch (Exception e) { Say($"CAR{n} job end failed: {e.Message}"); }
         }
 
-        void Step(string name, string value)
+        /// <summary>One scan of the line: after StepMs, sets each name to the value that follows it.</summary>
+        void Step(params string[] namesAndValues)
         {
             stop.Token.WaitHandle.WaitOne(StepMs);
-            if (!tags.ContainsKey(name)) { Say($"  {name} is not in the map, skipped"); return; }
-            Set(name, value);
-            Say($"  {name} = {value}");
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                string name = namesAndValues[i], value = namesAndValues[i + 1];
+                if (!tags.ContainsKey(name)) { Say($"  {name} is not in the map, skipped"); continue; }
+                Set(name, value);
+                Say($"  {name} = {value}");
+            }
         }
 
         void Say(string msg) { try { Log?.Invoke(msg); } catch (Exception) { } }
