@@ -72,8 +72,8 @@ namespace Desmear.Tests
             Assert.Equal(new[] { "1", "0", "0", "0" }, new[] { "EQP_TANK2_IN_COMP", "SCH_CAR1_JOB_START_REQ", "SCH_CARRIER1_JOB_END_COMP", "EQP_CARRIER1_JOB_END_REQ" }.Select(fx.Sim.Get));
             Assert.Equal(2, fx.Sim.GetInt("EQP_CAR1_POS"));
             // the line reports the panel's new place: the program moves the material and the tanks' status on
-            Assert.Equal(2, fx.Sql.Material[steps[0].MaterialID].TankNo);
-            Assert.Equal(new[] { Tank.E_STATUS.EMPTY, Tank.E_STATUS.PANEL }, new[] { "LOADER", "NI1" }.Select(t => fx.Sql.Tank[t].Status).ToArray());
+            Assert.True(AppFixture.Until(() => fx.Sql.Material[steps[0].MaterialID].TankNo == 2
+                && fx.Sql.Tank["LOADER"].Status == Tank.E_STATUS.EMPTY && fx.Sql.Tank["NI1"].Status == Tank.E_STATUS.PANEL, 3000), "the panel's place not followed");
             Assert.True(AppFixture.Until(() => !fx.Sql.Carrier["CAR1"].JobState, 3000));
             fx.Sql.HisSchedule.DelN(x => x.MaterialID == steps[0].MaterialID);
         }
@@ -87,7 +87,9 @@ namespace Desmear.Tests
             int bar = fx.Sql.Material.All.Single().ID;
             Assert.True(AppFixture.Until(() => fx.Sql.HisSchedule.HasN(x => x.MaterialID == bar), 30000), "bar not carried");
             Assert.Equal(new[] { "PD1" }, fx.Sql.HisSchedule.ListN(x => x.MaterialID == bar).Select(x => x.TankID));
-            Assert.Equal(Tank.E_STATUS.BAR, fx.Sql.Tank["LOADER"].Status);
+            Assert.True(AppFixture.Until(() => !fx.Sql.Material.HasK(bar)
+                && fx.Sql.Tank["LOADER"].Status == Tank.E_STATUS.BAR && fx.Sql.Tank["PD1"].Status == Tank.E_STATUS.EMPTY, 3000), "the bar's place not followed");
+            System.Threading.Thread.Sleep(3500);   // a JobSchedule pass: the loader holds the bar, no second one
             Assert.Empty(fx.Sql.Material.All);
             Assert.Empty(fx.Sql.ISchedule.All);
             fx.Sql.HisSchedule.DelN(x => x.MaterialID == bar);
