@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Desmear.Fw.MODEL;
 using Desmear.Fw.SQL;
 using Xunit;
@@ -68,6 +69,16 @@ namespace Desmear.Tests
         }
 
         [Fact]
+        public async Task StageWalk_EndsWhenNoUnvisitedStageTankIsLeftInTheSpan()
+        {
+            // CAR1 (1-3) spans both stage tanks; the target AU1 (4) is not a stage tank.
+            sql.Tank.ChgN(x => x.ID == "NI1" || x.ID == "PD1", x => x.Type == Tank.E_TYPE.STAGE);
+            var walk = Task.Run(() => sql.Carrier.ListStageStep(sql.Tank["LOADER"], sql.Tank["AU1"]));
+            Assert.True(walk == await Task.WhenAny(walk, Task.Delay(5000)), "the walk does not end");
+            Assert.Equal(new[] { "LOADER", "NI1", "PD1" }, (await walk).Select(x => x.ID));
+        }
+
+        [Fact]
         public void IsRcpCheck_PassesSeedRecipeAndReportsRangeAndMoveFaults()
         {
             string text = "";
@@ -102,8 +113,25 @@ namespace Desmear.Tests
             var all = new List<ISchedule> { Sch(1, 1, "NI1", 2, T0.AddSeconds(10), T0.AddSeconds(70)) };
             Assert.Null(sql.ISchedule.NextUnit(all, new List<Tank> { ni }, T0, 600, 60));
             Assert.Equal("NI1", sql.ISchedule.NextUnit(all, new List<Tank> { ni }, T0.AddSeconds(70), 600, 60).ID);
+            // a job inside the window that starts on its start or ends on its end
+            Assert.Null(sql.ISchedule.NextUnit(new List<ISchedule> { Sch(1, 1, "NI1", 2, T0, T0.AddSeconds(30)) }, new List<Tank> { ni }, T0, 600, 60));
+            Assert.Null(sql.ISchedule.NextUnit(new List<ISchedule> { Sch(1, 1, "NI1", 2, T0.AddSeconds(30), T0.AddSeconds(60)) }, new List<Tank> { ni }, T0, 600, 60));
             ni.Used = Tank.E_USED.NOTUSED;
             Assert.Null(sql.ISchedule.NextUnit(new List<ISchedule>(), new List<Tank> { ni }, T0, 600, 60));
+        }
+
+        [Fact]
+        public void InAbleTime_IsTheLastLoaderEntryPlusThatPanelsTimeInTheLongestStep()
+        {
+            Assert.InRange((sql.ISchedule.GetInAbleTime("LOADER") - DateTime.Now).TotalSeconds, -1, 1);
+            sql.ISchedule.AddList(new List<ISchedule>
+            {
+                Sch(2, 0, "LOADER", 1, T0.AddSeconds(-200), T0.AddSeconds(-190)),
+                Sch(2, 3, "AU1", 4, T0.AddSeconds(300), T0.AddSeconds(500)),   // the earlier panel, later in AU1
+                Sch(1, 0, "LOADER", 1, T0, T0.AddSeconds(10)),
+                Sch(1, 3, "AU1", 4, T0.AddSeconds(100), T0.AddSeconds(160)),
+            });
+            Assert.Equal(T0.AddSeconds(60), sql.ISchedule.GetInAbleTime("LOADER"));
         }
 
         [Fact]

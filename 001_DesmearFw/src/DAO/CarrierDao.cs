@@ -82,9 +82,9 @@ namespace Desmear.Fw.DAO {
         }
         // First() throws when no carrier covers the current tank.
         var car = dicCar.OrderBy(x => x.Value).First();
-        // The first stage tank in the span other than the current one is taken, so a span with two
-        // stage tanks can hop back and forth and never reach the target or stop.
-        var tank = possibele.Where(x => x.TankNo != step.Last().TankNo
+        // The first stage tank in the span that the walk has not been to yet is taken, so a span
+        // with two stage tanks cannot hop back and forth; the walk stops when none is left.
+        var tank = possibele.Where(x => !step.Any(s => s.TankNo == x.TankNo)
             && x.TankNo >= car.Key.MinNo && x.TankNo <= car.Key.MaxNo
             && x.Type == Tank.E_TYPE.STAGE
             ).FirstOrDefault(); 

@@ -95,11 +95,11 @@ namespace Desmear.Fw.DAO
 
         /// <summary>
         /// Only tanks in the USED state are considered. A TANK-type tank qualifies if no schedule
-        /// on it overlaps [baseTime, baseTime+rcpValue]. Because the comparisons are strict, jobs
-        /// that only touch the edges do not block. For any other type, the key is the latest
-        /// OutTime in (baseTime, baseTime+limitValue). Since that key is always after baseTime,
-        /// such a tank survives only when no job leaves it inside that window. The lowest key wins,
-        /// and null means no tank is free.
+        /// on it overlaps [baseTime, baseTime+rcpValue]. Jobs that only touch the edges from
+        /// outside do not block; one inside that starts or ends on an edge does. For any other
+        /// type, the key is the latest OutTime in (baseTime, baseTime+limitValue). Since that key
+        /// is always after baseTime, such a tank survives only when no job leaves it inside that
+        /// window. The lowest key wins, and null means no tank is free.
         /// </summary>
         public Tank NextUnit(List<ISchedule> allSch, List<Tank> llUnit, DateTime baseTime, int limitValue, int rcpValue)
         {
@@ -124,7 +124,7 @@ namespace Desmear.Fw.DAO
                     // Each of these four tests excludes one overlap shape. For example, with
                     // baseTime 10:00:00 and rcpValue 60, a job from 09:59:00 to 10:00:30 is caught
                     // by the third test.
-                    var onUse = sch.Any(x => x.InTime > baseTime && outTime > x.OutTime);
+                    var onUse = sch.Any(x => x.InTime >= baseTime && outTime >= x.OutTime);
                     if (onUse) { continue; }
 
                     onUse = sch.Any(x => x.InTime < baseTime && x.OutTime > outTime);
@@ -307,7 +307,7 @@ namespace Desmear.Fw.DAO
             if (all.Count == 0) return DateTime.Now;
 
             Recipe maxRcp = RecipeDao.GetMaxTime(all.Last().RcpID);
-            ISchedule maxSchedule = ListN(x => x.TankID == maxRcp.RcpName).OrderByDescending(x => x.InTime).First();
+            ISchedule maxSchedule = ListN(x => x.TankID == maxRcp.RcpName && x.MaterialID == all.Last().MaterialID).OrderByDescending(x => x.InTime).First();
 
             return all.Last().InTime.AddSeconds(maxSchedule.ProcSec);
         }
