@@ -30,6 +30,18 @@ namespace Desmear.Tests
             var desmear = fx.View<FormDesmear>("formDesmear");
             Assert.True(fx.Ui(() => desmear.Visible));
             Assert.Equal(2, fx.Ui(() => ((DataGridView)desmear.Controls.Find("dgvJig", true)[0]).Rows.Count));
+
+            // the line is laid out anew on a resize: the old controls are disposed, a carrier's colour follows its status
+            var line = desmear.Controls.Find("pnlTank", true)[0];
+            var old = fx.Ui(() => line.Controls[0]);
+            fx.Sql.Carrier.ChgStatus("CAR1", Carrier.E_CAR_STATUS.PANEL);
+            try
+            {
+                fx.Ui(() => { line.Width += 10; });
+                Assert.True(old.IsDisposed);
+                Assert.Equal(System.Drawing.Color.Lime, fx.Ui(() => line.Controls["CAR1"].BackColor));
+            }
+            finally { fx.Sql.Carrier.ChgStatus("CAR1", Carrier.E_CAR_STATUS.EMPTY); }
         }
 
         static GridView Grid(Form view) { return (GridView)((GridControl)view.Controls.Find("gc", true)[0]).MainView; }

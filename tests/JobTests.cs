@@ -96,6 +96,23 @@ namespace Desmear.Tests
         }
 
         [Fact]
+        public void BarInABufferTank_IsCarriedToTheEmptyLoaderWhenNoOutputIsDue()
+        {
+            fx.Sql.Tank.ChgK("PD1", x => x.Type == Tank.E_TYPE.BUFFER);
+            try
+            {
+                fx.Sim.Set("EQP_INPUT_RECIPE", "R001");
+                fx.Sim.Set("EQP_MAIN_EQ_STATUS", "1");
+                fx.Set("EQP_TANK3_STATUS", 1);
+                Assert.True(AppFixture.Until(() => fx.Sql.Material.All.Any(x => x.JobType == ISchedule.JOB_TYPE.BAR), 10000), "no bar scheduled");
+                int bar = fx.Sql.Material.All.Single().ID;
+                Assert.True(AppFixture.Until(() => fx.Sql.HisSchedule.HasN(x => x.MaterialID == bar), 30000), "bar not carried");
+                fx.Sql.HisSchedule.DelN(x => x.MaterialID == bar);
+            }
+            finally { fx.Sql.Tank.ChgK("PD1", x => x.Type == Tank.E_TYPE.TANK); }
+        }
+
+        [Fact]
         public void RecipeInfoRequest_AnswersPassWithTheTankTimesOrFailWithAlarm2()
         {
             for (int n = 1; n <= 5; n++) fx.Sim.Set($"SCH_TANK{n}_TIME_VALUE", "0");
@@ -168,7 +185,7 @@ namespace Desmear.Tests
         }
 
         [Fact]
-        public void BarInputRequest_OnWhenTheFirstOutputIsBeyondTheThresholdPlusTheInputWait_OffWhenNearer()
+        public void BarInputRequest_OnWhenTheFirstOutputIsBeyondTheThresholdPlusTheInputWaitOrNoneIsDue_OffWhenNearer()
         {
             // SCH_BAR_MIN_TIME 1 min + WAIT_INST 1 min = 120 s; the loader is taken until +60 s, so
             // the input wait is about 60 s and the request needs the first output beyond ~180 s.
@@ -181,6 +198,9 @@ namespace Desmear.Tests
 
             fx.Sql.ISchedule.ChgK(unload.ID, x => x.InTime == DateTime.Now.AddSeconds(150) && x.OutTime == DateTime.Now.AddSeconds(150));
             Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_BAR_INPUT_REQ") == "0", 10000), "bar input request not off");
+
+            fx.Sql.ISchedule.DelK(unload.ID);
+            Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_BAR_INPUT_REQ") == "1", 10000), "bar input request not on with no output due");
         }
 
         [Fact]
@@ -200,13 +220,29 @@ namespace Desmear.Tests
         }
 
         [Fact]
-        public void InputAbleTime_WithBuiltInInputFollowsTheLoader_WithoutItCountsDownForABar()
+        public void InputAbleTime_WithBuiltInInputFollowsTheLoader_WithoutItCountsDownForABarUntilTheMachineStops()
         {
             fx.Sim.Set("EQP_MAIN_EQ_STATUS", "1");
             fx.Set("EQP_LOAD_INPUT_ENABLE", 1);
             using (Setting(AppConfig.ID_NAME.USE_BUILTIN_INPUT, "1"))
             {
                 Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_PANEL_BUILT_IN_ENABLE") == "1", 10000), "built-in input not enabled on an empty loader");
+
+                // a line whose panels leave where they enter, nothing at the unloader
+                fx.Sql.Tank.ChgK("UNLOADER", x => x.TankNo == 1);
+                fx.Sql.Carrier.ChgK("CAR2", x => x.MinNo == 1);
+                try
+                {
+                    fx.Set("EQP_INPUT_RECIPE", "R001");
+                    fx.Set("SCH_PANEL_BUILT_IN_ENABLE", 0);
+                    Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_PANEL_BUILT_IN_ENABLE") == "1", 10000), "built-in input not enabled on a shared loader/unloader");
+                }
+                finally
+                {
+                    fx.Sql.Tank.ChgK("UNLOADER", x => x.TankNo == 5);
+                    fx.Sql.Carrier.ChgK("CAR2", x => x.MinNo == 3);
+                }
+
                 fx.Set("EQP_TANK1_STATUS", 1);
                 Assert.True(AppFixture.Until(() => fx.Sim.Get("SCH_PANEL_BUILT_IN_ENABLE") == "0", 10000), "built-in input still enabled on a full loader");
             }
@@ -216,6 +252,8 @@ namespace Desmear.Tests
             Assert.True(AppFixture.Until(() => fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME") > 0, 5000), "no input-able time");
             int first = fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME");
             Assert.True(AppFixture.Until(() => fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME") < first, 5000), "the input-able time does not count down");
+            fx.Set("EQP_MAIN_EQ_STATUS", 0);
+            Assert.True(AppFixture.Until(() => fx.Sim.GetInt("SCH_INPUT_ENABLE_TIME") == 0, 5000), "the input-able time stays after the machine stops");
         }
 
         [Fact]

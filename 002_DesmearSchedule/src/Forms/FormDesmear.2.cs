@@ -27,8 +27,9 @@ namespace Desmear.Schedule.Forms
                         var seriesMOV = FwString.FwFormat("{0}.MOV", x.Series.Name);
                         // This looks up the companion by exact name inside the same crosshair
                         // group. The lookup only succeeds when the MOV series has a point under
-                        // the cursor too.
+                        // the cursor too; otherwise this element keeps its default label.
                         var tmpCle = eleGroup.CrosshairElements.FirstOrDefault(z => z.Series.Name.Equals(seriesMOV));
+                        if (tmpCle == null) return;
                         // The MOV element is hidden so that its duration shows only inside the
                         // plan label. Example: plan 10:00:00~10:00:30 with MOV 10:00:05~10:00:15
                         // gives "P:30s, M:10s".
@@ -214,7 +215,7 @@ namespace Desmear.Schedule.Forms
             try
             {
                 // MouseEnter is detached before the controls are cleared so the removed buttons no
-                // longer point at this handler.
+                // longer point at this handler; the removed controls are disposed.
                 foreach (var ctrl in pnlTank.Controls)
                 {
                     if (ctrl is Button)
@@ -223,7 +224,9 @@ namespace Desmear.Schedule.Forms
                         btn.MouseEnter -= new System.EventHandler(this.btnAni_MouseEnter);
                     }
                 }
+                var removed = pnlTank.Controls.Cast<Control>().ToList();
                 pnlTank.Controls.Clear();
+                removed.ForEach(x => x.Dispose());
                 var tankAll = sql.Tank.All;
 
                 var tankMap = tankAll.OrderBy(x => x.TankNo).FwGroupList(x => x.TankNo);
@@ -340,9 +343,8 @@ namespace Desmear.Schedule.Forms
             FwLambda.FwEach(cars, x =>
             {
                 CarrierState(x.No, (int)x.State);
-                // CarrierStatus receives State, not Status, so the background follows the same
-                // value as the border.
-                CarrierStatus(x.No, (int)x.State);
+                // The border follows State and the background Status.
+                CarrierStatus(x.No, (int)x.Status);
                 CarrierPos(x.No, x.Location);
             });
         }

@@ -426,15 +426,16 @@ namespace Desmear.Schedule.Forms
                     }
 
                     // With built-in input, when loader and unloader share a tank number, input is
-                    // allowed only if the first unloader out-time is at least the next in-able
-                    // time plus the out margin, so the shared position is free in time.
+                    // allowed only if nothing waits at the unloader (-1) or the first unloader
+                    // out-time is at least the next in-able time plus the out margin, so the
+                    // shared position is free in time.
                     if (loader.TankNo == unloder.TankNo)
                     {
                         int nextts = _InAbleTimeCreate();
 
                         int outts = sql.ISchedule.GetFirstOutTime("UNLOADER");
                         int _outts = nextts + wait_time;
-                        if (outts < _outts)
+                        if (outts < _outts && outts != -1)
                         {
                             plc.WriteBit(WR_BIT.SCH_PANEL_BUILT_IN_ENABLE.ToString(), false);
                         }

@@ -118,9 +118,9 @@ namespace Desmear.Schedule.Forms
 
                         lPostSch.Add(curSch);
                     }
-                    // Math.Abs makes a slot that began in the past count as positive time, so a
-                    // start 5 s ago and one 5 s ahead both give 5.
-                    double waittime = Math.Abs(lPostSch.First().InTime.Subtract(DateTime.Now).TotalSeconds);
+                    // A slot that began in the past counts as no wait, so a start 5 s ago gives 0
+                    // and one 5 s ahead gives 5.
+                    double waittime = Math.Max(0, lPostSch.First().InTime.Subtract(DateTime.Now).TotalSeconds);
                     logger.I("===============> Inable Search Complete,  RCP={0} WaitTime={1}", rcpID, waittime);
                     return waittime.FwIntOf();
                 }
@@ -196,9 +196,8 @@ namespace Desmear.Schedule.Forms
 
                     if (lTank.Count == 0)
                     {
-                        // Negative means nothing is due at the unloader. The check below lets that
-                        // through only when barMinTime is zero or less, since the earlier return
-                        // catches any value below barMinTime.
+                        // Negative means nothing is due at the unloader; the check below lets that
+                        // through to the request.
                         int firstOutTime = sql.ISchedule.GetFirstOutTime("UNLOADER");
                         int barMinTime = sql.AppConfig[AppConfig.ID_NAME.SCH_BAR_MIN_TIME].SecValue;
                         int barMinTimeWaitInstTime = sql.AppConfig[AppConfig.ID_NAME.SCH_BAR_MIN_TIME_WAIT_INST].SecValue;
@@ -209,7 +208,7 @@ namespace Desmear.Schedule.Forms
 
                         logger.I($"Bar not exist, First-OutTime={firstOutTime}, Bar-MinTime={barMinTime}, InstTime={barMinTimeWaitInstTime}");
 
-                        if (firstOutTime < barMinTime)
+                        if (firstOutTime < barMinTime && firstOutTime != -1)
                         {
                             return;
                         }
@@ -279,7 +278,8 @@ namespace Desmear.Schedule.Forms
                     // used above.
                     logger.I($"Buffer to Loader, OutTime={firstOutTime}, NeedTime={needTime}, WaitTime={waitTime}, StageWait={stageWaitTime}, InstTime={instTime}, MoveTime={moveTime}, SchTime=80");
 
-                    if (firstOutTime < needTime)
+                    // Nothing due at the unloader (-1) does not hold the bar back.
+                    if (firstOutTime < needTime && firstOutTime != -1)
                     {
                         logger.I($"Buffer to Loader, Can not output, OutTime={firstOutTime}, NeedTime={needTime}");
 

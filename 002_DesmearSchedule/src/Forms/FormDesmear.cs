@@ -181,12 +181,15 @@ namespace Desmear.Schedule.Forms
                 // Only the first machine row is checked; this throws if the table is empty, and
                 // the catch logs it.
                 Machine machine = sql.Machine.All[0];
-                // A stopped machine, disabled input or present material cancels the countdown by
-                // zeroing it, so a pending value is never written again.
-                if (machine.State == Machine.E_STATE.MANUAL || !machine.InputEnable || machine.MaterialEnable)
+                // A stopped machine, disabled input or present material cancels a pending
+                // countdown by zeroing it and the PLC word, so no stale wait stays there.
+                if ((machine.State == Machine.E_STATE.MANUAL || !machine.InputEnable || machine.MaterialEnable) && eableWaitTime > 0)
+                {
                     eableWaitTime = 0;
-                // At zero the PLC word keeps the last value written (1) because nothing is sent
-                // once the count reaches zero.
+                    plc.WriteWord(WR_WORD.SCH_INPUT_ENABLE_TIME.ToString(), 0);
+                }
+                // Once the count runs down to zero the PLC word keeps the last value written (1)
+                // because nothing is sent.
                 if (eableWaitTime <= 0) return;
                 // The word is written before the decrement, so a count of 3 sends 3, 2, 1 over
                 // three seconds.
@@ -366,8 +369,7 @@ namespace Desmear.Schedule.Forms
                     series = timeSchedule.Series[key];
                     serialMov = timeSchedule.Series[keyMov];
                     // A finished material has both series removed; a material not yet charted is
-                    // ignored when it ends, because a new series is created only on the branch
-                    // below.
+                    // ignored when it ends, on the branch below.
                     if (isEnd)
                     {
                         timeSchedule.Series.Remove(series);
@@ -377,6 +379,7 @@ namespace Desmear.Schedule.Forms
                 }
                 else
                 {
+                    if (isEnd) return;
                     series = new Series(key, ViewType.GanttChart);
                     series.ValueScaleType = ScaleType.DateTime;
                     GanttSeriesView view = (GanttSeriesView)series.View;

@@ -104,6 +104,9 @@ namespace Desmear.Schedule.Forms.Setting
             catch (Exception ex)
             {
                 FormEvent.logger.E(ex);
+                // The row was not saved: the user is told and the grid shows the stored rows again.
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Init();
             }
         }
         #endregion

@@ -161,7 +161,7 @@ namespace Desmear.Schedule.Forms.Setting {
         }
         sql.Recipe.DelK(id);
         Init();
-        e.Handled = false;
+        e.Handled = true;
       }
     }
     private void gridView1_RowUpdated(object sender, RowObjectEventArgs e) {
@@ -232,7 +232,7 @@ namespace Desmear.Schedule.Forms.Setting {
             }
           }
           if (limitRow.LimitMin > newRow.Value || limitRow.LimitMax < newRow.Value) {
-            var txtVal = FwString.FwFormat("Recipe의 Value는 {0}~{1} 범위만 가능 합니다. : {1}", limitRow.LimitMin, limitRow.LimitMax);
+            var txtVal = FwString.FwFormat("Recipe의 Value는 {0}~{1} 범위만 가능 합니다. : {2}", limitRow.LimitMin, limitRow.LimitMax, newRow.Value);
 
             e.Valid = false;
             e.ErrorText = txtVal;
@@ -422,7 +422,7 @@ namespace Desmear.Schedule.Forms.Setting {
     }
 
     private void btnAdd_Click(object sender, EventArgs e) {
-      string newRcp = txtToRecipe.Text.Trim();
+      string newRcp = txtToRecipe.Text.Trim().ToUpper();
 
       if (cboToGroup.Text.FwEmpty()) {
         MessageBox.Show("생성 Group을 선택하세요", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -465,7 +465,7 @@ namespace Desmear.Schedule.Forms.Setting {
     private void btnExport_Click(object sender, EventArgs e) {
       // A timestamp in the default name keeps repeated exports from overwriting each other.
       var defaultName = FwString.FwFormat("rcp{0}.xlsx", DateTime.Now.ToString("yyyyMMddHHmmss"));
-      var sfd = new SaveFileDialog();
+      using var sfd = new SaveFileDialog();
       sfd.Filter = "XLSX|*.xlsx";
       sfd.Title = "Save an Excel File";
       sfd.FileName = defaultName;

@@ -83,7 +83,7 @@ namespace Desmear.Schedule.Forms.Setting
 
                 if (result == DialogResult.No)
                 {
-                    e.Handled = false;
+                    e.Handled = true;
                     return;
                 }
 
@@ -137,9 +137,9 @@ namespace Desmear.Schedule.Forms.Setting
                 }
             }
 
-            // This check runs for both new and edited rows. An edited row matches its own stored
-            // record, so any edit asks for confirmation when its TankNo is unchanged.
-            existTank = sql.Tank.All.Any(x => x.TankNo == newRow.TankNo);
+            // This check runs for both new and edited rows; an edited row's own stored record is
+            // left out.
+            existTank = sql.Tank.All.Any(x => x.TankNo == newRow.TankNo && x.ID != newRow.ID);
 
             if (existTank)
             {
@@ -155,7 +155,7 @@ namespace Desmear.Schedule.Forms.Setting
 
             // Checked apart from TankNo, so a row with the same tank and sub-sequence can raise
             // two prompts in a row, and both must be accepted for it to save.
-            existSub = sql.Tank.All.Any(x => x.TankNo == newRow.TankNo && x.SubSeq == newRow.SubSeq);
+            existSub = sql.Tank.All.Any(x => x.TankNo == newRow.TankNo && x.SubSeq == newRow.SubSeq && x.ID != newRow.ID);
 
             if(existSub)
             {
