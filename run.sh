@@ -43,11 +43,11 @@ case "${1:-test}" in
     ;;
   plc)
     build
-    mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" 002_DesmearSchedule/bin/$CONF/net48/Config/Map_Desmear.xlsx
+    mono stubs/PlcSim/bin/$CONF/net48/PlcSim.exe "${2:-5020}" Desmear.Schedule/bin/$CONF/net48/Config/Map_Desmear.xlsx
     ;;
   start)
     build
-    out=002_DesmearSchedule/bin/$CONF/net48
+    out=Desmear.Schedule/bin/$CONF/net48
     # The program gets a process group of its own (set -m), so the trap ends it and nothing else.
     set -m
     (cd $out && gui Desmear.Schedule.exe) &

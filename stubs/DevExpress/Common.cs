@@ -1,5 +1,5 @@
 // Stands in for the DevExpress control suite (commercial, not available here), written from its
-// callers in 002_DesmearSchedule: only the types and members the designers and code touch.
+// callers in Desmear.Schedule: only the types and members the designers and code touch.
 // This file: DevExpress.Utils, DevExpress.Utils.Behaviors and DevExpress.Data.
 using System.ComponentModel;
 using System.Drawing;

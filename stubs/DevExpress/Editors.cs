@@ -1,5 +1,5 @@
 // Stands in for the DevExpress control suite (commercial, not available here), written from its
-// callers in 002_DesmearSchedule: only the types and members the designers and code touch.
+// callers in Desmear.Schedule: only the types and members the designers and code touch.
 // This file: the grid navigator's buttons and click event, the editor validation event, the
 // invalid-row modes, the combo box repository item and the xlsx export options.
 using System;

@@ -1,5 +1,5 @@
 // Stands in for the DevExpress control suite (commercial, not available here), written from its
-// callers in 002_DesmearSchedule: only the types and members the designers and code touch.
+// callers in Desmear.Schedule: only the types and members the designers and code touch.
 // This file: GridControl, a user control hosting a DataGridView bound to DataSource (columns from
 // the main view's GridColumn.FieldName; generated from the item's properties when the view
 // declares none), with a navigator strip holding a Remove button.

@@ -1,5 +1,5 @@
 // Stands in for the DevExpress control suite (commercial, not available here), written from its
-// callers in 002_DesmearSchedule: only the types and members the designers and code touch.
+// callers in Desmear.Schedule: only the types and members the designers and code touch.
 // This file: the grid's view (GridView), its columns and the row events it raises.
 //
 // Rows: a row handle is the row's index in the bound list (rows are shown in list order);
