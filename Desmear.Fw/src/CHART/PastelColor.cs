@@ -8,7 +8,7 @@ namespace Desmear.Fw.CHART
     {
         private readonly Random _random;
 
-        private List<Color> cs = new List<Color>
+        private List<Color> colors = new List<Color>
         {
             Color.Blue,
             Color.BlueViolet,
@@ -55,17 +55,17 @@ namespace Desmear.Fw.CHART
         {
             // Indexes past the list wrap around, e.g. i 12 with ten colours gives colour 2; a
             // negative i throws.
-            if (cs.Count <= i)
-                i = i % cs.Count;
+            if (colors.Count <= i)
+                i = i % colors.Count;
 
-            return new SolidBrush(cs[i]);
+            return new SolidBrush(colors[i]);
         }
         public Pen GetSeqPen(int i)
         {
-            if (cs.Count <= i)
-                i = i % cs.Count;
+            if (colors.Count <= i)
+                i = i % colors.Count;
 
-            return new Pen(cs[i]);
+            return new Pen(colors[i]);
         }
     }
 }

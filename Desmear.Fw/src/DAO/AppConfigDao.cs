@@ -7,7 +7,7 @@ namespace Desmear.Fw.DAO
 {
     public class AppConfigDao : NssTemplate<AppConfig>
     {
-        Dictionary<string, AppConfig> dd = new Dictionary<string, AppConfig>();
+        Dictionary<string, AppConfig> cache = new Dictionary<string, AppConfig>();
 
         /// <summary>
         /// Init needs the base setup done first, since it reads and writes through the template.
@@ -24,7 +24,7 @@ namespace Desmear.Fw.DAO
         /// </summary>
         public void Init()
         {
-            dd.Clear();
+            cache.Clear();
 
             if (!HasK(AppConfig.ID_NAME.GRP_NORMAL_NAME_1.ToString()))
                 AddN(new AppConfig { ID = AppConfig.ID_NAME.GRP_NORMAL_NAME_1.ToString(), Section = "NORMAL VALID", Description = "NORMAL 판단조건, 문자열 포함", MinValue = 0, Unit = "레시피이름", Value = string.Empty });
@@ -35,7 +35,7 @@ namespace Desmear.Fw.DAO
 
 
             // ToDictionary throws if two rows share an ID.
-            dd = base.All.ToList().ToDictionary(x => x.ID);
+            cache = base.All.ToList().ToDictionary(x => x.ID);
         }
 
     
@@ -43,20 +43,20 @@ namespace Desmear.Fw.DAO
         {
             // Only cached keys resolve, and an unknown key throws KeyNotFoundException instead of
             // returning null.
-            return dd[key.ToString()];
+            return cache[key.ToString()];
         }
 
         public Dictionary<string, AppConfig> GetKeyVal()
         {
             // Returns the live cache, so edits by callers change what GetK sees.
-            return dd;
+            return cache;
         }
 
         public void ChgValue(AppConfig app)
         {
             // Cache is replaced only after the stored row is changed.
             ChgK(app.ID, x => x.Value == app.Value);
-            dd[app.ID] = app;
+            cache[app.ID] = app;
         }
 
 

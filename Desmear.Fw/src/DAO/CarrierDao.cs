@@ -154,10 +154,10 @@ namespace Desmear.Fw.DAO {
     public int GetSourceMoveTime(int source, int dest) {
       var carList = List(source, dest);
       FwEach(carList, x => x.Weight = Math.Abs(x.MinNo - source));
-      var rc = carList.OrderBy(x => x.Weight).FirstOrDefault();
+      var car = carList.OrderBy(x => x.Weight).FirstOrDefault();
       // The carrier is assumed to wait at the middle of its span, e.g. span 3..8 gives 3+5/2 = 5.
       // Throws when no carrier covers both tanks.
-      var cpos = rc.MinNo + (rc.MaxNo - rc.MinNo) / 2;
+      var cpos = car.MinNo + (car.MaxNo - car.MinNo) / 2;
       return GetMoveTime(cpos, source);
     }
     public List<Carrier> GetPosible(int from, int to) {

@@ -38,12 +38,12 @@ namespace Desmear.Fw.DAO {
     /// </summary>
     internal void Delete() {
       try {
-        var baseHour = AppConfigDao[AppConfig.ID_NAME.HISTORY_BACKUP_DAY].IntValue;
-        var baseTime = DateTime.Now.AddDays(-1 * baseHour);
+        var backupDays = AppConfigDao[AppConfig.ID_NAME.HISTORY_BACKUP_DAY].IntValue;
+        var baseTime = DateTime.Now.AddDays(-1 * backupDays);
         DelN(x => x.AddTime < baseTime);
       }
-      catch (Exception jig) {
-        logger.E(jig);
+      catch (Exception e) {
+        logger.E(e);
       }
     }
   }

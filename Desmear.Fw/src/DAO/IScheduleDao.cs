@@ -101,9 +101,9 @@ namespace Desmear.Fw.DAO
         /// is always after baseTime, such a tank survives only when no job leaves it inside that
         /// window. The lowest key wins, and null means no tank is free.
         /// </summary>
-        public Tank NextUnit(List<ISchedule> allSch, List<Tank> llUnit, DateTime baseTime, int limitValue, int rcpValue)
+        public Tank NextUnit(List<ISchedule> allSch, List<Tank> units, DateTime baseTime, int limitValue, int rcpValue)
         {
-            var listInUse = llUnit.Where(x => x.Used == Tank.E_USED.USED).ToList();
+            var listInUse = units.Where(x => x.Used == Tank.E_USED.USED).ToList();
             Dictionary<Tank, long> noJobsTank = new Dictionary<Tank, long>();
 
             foreach (var u in listInUse)
@@ -141,8 +141,8 @@ namespace Desmear.Fw.DAO
                 else
                 {
                     var moveBars = sch.Where(x => x.OutTime > baseTime && x.OutTime < baseTime.AddSeconds(limitValue)).ToList();
-                    long minTime = (moveBars.Count() == 0) ? 0 : moveBars.Max(x => x.OutTime.Ticks);
-                    noJobsTank.Add(u, minTime);
+                    long lastOutTicks = (moveBars.Count() == 0) ? 0 : moveBars.Max(x => x.OutTime.Ticks);
+                    noJobsTank.Add(u, lastOutTicks);
                 }
             }
 
@@ -554,9 +554,9 @@ namespace Desmear.Fw.DAO
         public void AllScheduleAdjust(DateTime bastTime, out int delay)
         {
             DateTime now = DateTime.Now;
-            int limit = 5;
-            List<ISchedule> isnotOk = ListN(x => x.JobState == ISchedule.JOB_STATE.RUN && x.CarAssignTime < now);
-            if(isnotOk.Count==0)
+            int marginSec = 5;
+            List<ISchedule> overdueJobs = ListN(x => x.JobState == ISchedule.JOB_STATE.RUN && x.CarAssignTime < now);
+            if(overdueJobs.Count==0)
             {
                 logger.I("No schedule adjustment required, AssignTime > Now");
                 delay = 0;
@@ -564,8 +564,8 @@ namespace Desmear.Fw.DAO
             }
 
             /// 1. 시간 보정 되어야할 부분은를 판별한다. 보정된 값으로 초가 산장되여 반환된다.
-            double overTime =  (now - isnotOk.Min(x=>x.CarAssignTime)).TotalSeconds;
-            overTime += limit;
+            double overTime =  (now - overdueJobs.Min(x=>x.CarAssignTime)).TotalSeconds;
+            overTime += marginSec;
             delay = overTime.FwIntOf();
 
             var loaded = ListN(x => x.JobState == ISchedule.JOB_STATE.RUN);

@@ -160,21 +160,18 @@ namespace Desmear.Fw.DAO
 
         public Recipe Get(string rcpID, string tankID)
         {
-            var l = ListN(x => x.RcpID == rcpID && x.RcpName == tankID);
-            return l.FirstOrDefault();
+            return ListN(x => x.RcpID == rcpID && x.RcpName == tankID).FirstOrDefault();
         }
 
         public int NextSeq(string rcpID)
         {
-            var l = ListN(x => x.RcpID == rcpID);
             // Max throws on a recipe ID with no rows, so this works only for existing recipes.
-            return l.Max(x => x.SeqNo) + 1;
+            return ListN(x => x.RcpID == rcpID).Max(x => x.SeqNo) + 1;
         }
 
         public bool HasRecipe(string rcpID)
         {
-            var l = ListN(x => x.RcpID == rcpID);
-            return l.Count > 0;
+            return ListN(x => x.RcpID == rcpID).Count > 0;
         }
 
         public void AddList(List<Recipe> newRcps)

@@ -73,19 +73,19 @@ namespace Desmear.Fw.MODEL
             get { 
                 // Seconds from carrier assignment to load start, and negative if CarAssignTime was
                 // never set after LoadStartTime.
-                double carAssignTime = (LoadStartTime - CarAssignTime).TotalSeconds;
-                double loadStartTime = (OutTime - LoadStartTime).TotalSeconds;
+                double assignToLoadSec = (LoadStartTime - CarAssignTime).TotalSeconds;
+                double loadToOutSec = (OutTime - LoadStartTime).TotalSeconds;
 
                 // Sum spans CarAssignTime to OutTime plus the move, e.g. 5 s + 20 s + 30 = 55.
-                return (int)(carAssignTime + loadStartTime + OutMoveSec); 
+                return (int)(assignToLoadSec + loadToOutSec + OutMoveSec); 
             }
         }
         public virtual int LoadWaitTime {
             get { 
-                double carAssignTime = (LoadStartTime - CarAssignTime).TotalSeconds;
+                double assignToLoadSec = (LoadStartTime - CarAssignTime).TotalSeconds;
                 
                 // Only the wait between carrier assignment and load start, in seconds.
-                return carAssignTime.FwIntOf(); 
+                return assignToLoadSec.FwIntOf(); 
             }
         }               // Proceess time SEC
     }
