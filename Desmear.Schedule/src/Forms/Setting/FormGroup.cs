@@ -64,9 +64,9 @@ namespace Desmear.Schedule.Forms.Setting
                 }
 
                 var list = sql.RecipeGroup.All;
-                BindingList<RecipeGroup> bind2 = new BindingList<RecipeGroup>();
-                list.FwEach(x=>bind2.Add(x));
-                gc.DataSource = bind2;
+                BindingList<RecipeGroup> newBind = new BindingList<RecipeGroup>();
+                list.FwEach(x=>newBind.Add(x));
+                gc.DataSource = newBind;
 
                 cboRecipeGroup.Items.Clear();
                 // The combo holds each GroupID once, sorted, rebuilt from the same rows as the
@@ -124,7 +124,7 @@ namespace Desmear.Schedule.Forms.Setting
                 /* Group으로 이미 생성된 Recipe 값 검증 */
                 if (findGroup.Count > 0)
                 {
-                    List<Recipe> ll = new List<Recipe>();
+                    List<Recipe> overLimit = new List<Recipe>();
                     findGroup.FwEach(x =>
                     {
                         if (x.RcpName.Equals(newRow.RcpName))
@@ -136,15 +136,15 @@ namespace Desmear.Schedule.Forms.Setting
                             // LowValue is checked against LimitMin and HighValue against LimitMax.
                             // The else means one recipe is added at most once per row. With Min 10
                             // and Max 50, Low 5 or High 60 fails, and Low 10 with High 50 passes.
-                            if (x.LowValue < newRow.LimitMin) ll.Add(x);
-                            else if (x.HighValue > newRow.LimitMax) ll.Add(x);
+                            if (x.LowValue < newRow.LimitMin) overLimit.Add(x);
+                            else if (x.HighValue > newRow.LimitMax) overLimit.Add(x);
                         }
                     });
 
-                    if (ll.Count != 0)
+                    if (overLimit.Count != 0)
                     {
                         e.Valid = false;
-                        string rcpId = ll.FwLog(x => x.RcpID, ",");
+                        string rcpId = overLimit.FwLog(x => x.RcpID, ",");
                         e.ErrorText = $"해당 Recipe Data를 확인해주세요. Limit 제한 {rcpId}";
                         return;
                     }
@@ -191,7 +191,7 @@ namespace Desmear.Schedule.Forms.Setting
             {
                 // -2147483647 is the grid's new-item row handle (GridControl.NewItemRowHandle), so
                 // this branch only runs for rows that already exist in the store.
-                if (!e.Valid && e.RowHandle != -2147483647)
+                if (!e.Valid && e.RowHandle != GridControl.NewItemRowHandle)
                 {
                     newRow = sql.RecipeGroup[newRow.ID];
                 }
@@ -262,8 +262,7 @@ namespace Desmear.Schedule.Forms.Setting
                 if (dr == DialogResult.No) return;
                 // Deletion is refused while any recipe still uses the group. This check runs after
                 // the user confirms.
-                var chkNm = sql.Recipe.HasN(x => x.GroupID.Equals(cboRecipeGroup.Text));
-                if (chkNm)
+                if (sql.Recipe.HasN(x => x.GroupID.Equals(cboRecipeGroup.Text)))
                 {
                     MessageBox.Show("먼저 Group 내에 Recipe 를 삭제 해주세요", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -300,7 +299,7 @@ namespace Desmear.Schedule.Forms.Setting
             // -2147483647 is the new-item row handle. GroupID can only be typed when adding a row;
             // an existing row keeps its group so it stays in line with the recipes that reference
             // it.
-            if(e.RowHandle == -2147483647)
+            if(e.RowHandle == GridControl.NewItemRowHandle)
             {
                 e.BindableControls["GroupID"].Enabled = true;
             }
@@ -334,8 +333,7 @@ namespace Desmear.Schedule.Forms.Setting
                 string grpId = txtToRecipeGroup.Text.Trim().ToUpper();
                 var dr = MessageBox.Show($"{grpId} Group 생성 할까요?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dr == DialogResult.No) return;
-                bool chk = sql.RecipeGroup.HasN(x => x.GroupID == grpId);
-                if (chk)
+                if (sql.RecipeGroup.HasN(x => x.GroupID == grpId))
                 {
                     MessageBox.Show("동일한 Group존재 합니다.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -417,8 +415,7 @@ namespace Desmear.Schedule.Forms.Setting
                     // Failures are listed sorted by RcpID, one per line.
                     chkRcpll.OrderBy(x => x.RcpID).FwEach(x =>
                     {
-                        string msg = FwString.FwFormat("Process RcpID : {0}, RcpName : {1}", x.RcpID, x.RcpName);
-                        msgs.Add(msg);
+                        msgs.Add(FwString.FwFormat("Process RcpID : {0}, RcpName : {1}", x.RcpID, x.RcpName));
                     });
 
                     MessageBox.Show(string.Join(Environment.NewLine, msgs));

@@ -34,8 +34,7 @@ namespace Desmear.Schedule.Forms.Setting {
 
       gc.ForceInitialize();
       var ri = new RepositoryItemComboBox();
-      var comboItems = ri.Items;
-      comboItems.AddRange(sql.Tank.All.Select(x=>x.ID).ToArray());
+      ri.Items.AddRange(sql.Tank.All.Select(x=>x.ID).ToArray());
       gc.RepositoryItems.Add(ri);
       // Column index 2 follows the order of the Columns.AddRange call in the designer, not the
       // visible order, so reordering that list changes which column gets the combo editor.
@@ -69,30 +68,30 @@ namespace Desmear.Schedule.Forms.Setting {
     private void RefreshChgdRecipe(string rcpID) {
       try {
 
-        var grid = gc.DataSource as BindingList<Recipe>;
+        var rows = gc.DataSource as BindingList<Recipe>;
         // With no bound list or an empty ID there is nothing to patch, so the whole screen is
         // reloaded instead.
-        if (grid == null || rcpID.FwEmpty()) {
+        if (rows == null || rcpID.FwEmpty()) {
           this.Init();
           return;
         }
 
         // ToDictionary throws on a duplicate ID; the catch below logs it and no rows are updated.
-        var li = sql.Recipe.ListByID(rcpID).ToDictionary(x => x.ID);
+        var storedById = sql.Recipe.ListByID(rcpID).ToDictionary(x => x.ID);
 
-        for (int i = 0; i < grid.Count; i++) {
+        for (int i = 0; i < rows.Count; i++) {
 
-          var row1 = grid[i];
-          Recipe row2;
+          var shownRow = rows[i];
+          Recipe storedRow;
           // Rows belonging to other recipes are not in the dictionary and are left untouched.
-          if (!li.TryGetValue(row1.ID, out row2)) continue;
+          if (!storedById.TryGetValue(shownRow.ID, out storedRow)) continue;
 
-          if (row1.Value == row2.Value) continue;
+          if (shownRow.Value == storedRow.Value) continue;
 
-          row1.Value = row2.Value;
+          shownRow.Value = storedRow.Value;
           // ResetItem repaints only the changed row, so grouping, sorting and focus survive a
           // machine-side recipe change without a full rebind.
-          grid.ResetItem(i);
+          rows.ResetItem(i);
         }
       } catch (Exception err) {
         FormEvent.logger.E(err);
@@ -150,10 +149,10 @@ namespace Desmear.Schedule.Forms.Setting {
     }
     private void gc_EmbeddedNavigator_ButtonClick(object sender, NavigatorButtonClickEventArgs e) {
       if (e.Button.ButtonType == NavigatorButtonType.Remove) {
-        var foundRow = gridView1.FocusedRowHandle;
-        object id = gridView1.GetRowCellValue(foundRow, "ID");
-        object rcpid = gridView1.GetRowCellValue(foundRow, "RcpID");
-        object rcpname = gridView1.GetRowCellValue(foundRow, "RcpName");
+        var rowHandle = gridView1.FocusedRowHandle;
+        object id = gridView1.GetRowCellValue(rowHandle, "ID");
+        object rcpid = gridView1.GetRowCellValue(rowHandle, "RcpID");
+        object rcpname = gridView1.GetRowCellValue(rowHandle, "RcpName");
         var ret = MessageBox.Show(FwString.FwFormat("ID={0} RcpID={1} Name={2} Delete?", id, rcpid, rcpname),"Information",MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if(ret == DialogResult.No) {
           e.Handled = true;
@@ -167,29 +166,29 @@ namespace Desmear.Schedule.Forms.Setting {
     private void gridView1_RowUpdated(object sender, RowObjectEventArgs e) {
       try {
 
-        var row1 = (Recipe)e.Row;
-        var row2 = sql.Recipe[row1.ID];
+        var newRow = (Recipe)e.Row;
+        var oldRow = sql.Recipe[newRow.ID];
 
         // A zero Value is saved without the recipe check; ValidateRow has already required Range 0
         // for it.
-        if (row1.Value == 0) {
-          sql.Recipe.chgdValue(row1);
-          FormEvent.logger.I("Before RcpName : {0}", row2);
-          FormEvent.logger.I("After  RcpName : {0}", row1);
+        if (newRow.Value == 0) {
+          sql.Recipe.chgdValue(newRow);
+          FormEvent.logger.I("Before RcpName : {0}", oldRow);
+          FormEvent.logger.I("After  RcpName : {0}", newRow);
           return;
         }
 
-        if (e.RowHandle >= 0 && row1 != null) {
-          sql.Recipe.chgdValue(row1);
-          FormEvent.logger.I("Before RcpName : {0}", row2);
-          FormEvent.logger.I("After  RcpName : {0}", row1);
+        if (e.RowHandle >= 0 && newRow != null) {
+          sql.Recipe.chgdValue(newRow);
+          FormEvent.logger.I("Before RcpName : {0}", oldRow);
+          FormEvent.logger.I("After  RcpName : {0}", newRow);
           // A row with Range 0 is saved but does not trigger the whole-recipe check.
-          if (row1.Bounds == 0)
+          if (newRow.Bounds == 0)
             return;
 
           string txt = string.Empty;
           // A failed check only shows a message; the change has already been written by chgdValue.
-          if (!sql.Recipe.IsRcpCheck(row1.RcpID, RCP_MIN_OFFSET, RCP_MAX_OFFSET, ref txt))
+          if (!sql.Recipe.IsRcpCheck(newRow.RcpID, RCP_MIN_OFFSET, RCP_MAX_OFFSET, ref txt))
             MessageBox.Show(txt);
         }
       } catch (Exception err) {
@@ -372,8 +371,7 @@ namespace Desmear.Schedule.Forms.Setting {
 
       } else if (sql.Recipe.IsRcpCheck(rcpId, RCP_MIN_OFFSET, RCP_MAX_OFFSET, ref txt)) {
 
-        var hasRows = FwString.FwFormat("RCP : {0} 사용 가능합니다.", rcpId);
-        MessageBox.Show(hasRows);
+        MessageBox.Show(FwString.FwFormat("RCP : {0} 사용 가능합니다.", rcpId));
 
       } else {
         MessageBox.Show(txt);
@@ -443,7 +441,7 @@ namespace Desmear.Schedule.Forms.Setting {
       // The new recipe gets one row per parameter defined for the target group; a group with no
       // parameters adds nothing.
       var toLi = sql.RecipeGroup.ListByGID(cboToGroup.Text);
-      List<Recipe> llrcp = new List<Recipe>();
+      List<Recipe> newRcps = new List<Recipe>();
 
       toLi.FwEach(x => {
         var rcp = new Recipe {
@@ -456,9 +454,9 @@ namespace Desmear.Schedule.Forms.Setting {
           Value = x.LimitMin + (x.LimitMax - x.LimitMin) / 2,
           Bounds = 5
         };
-        llrcp.Add(rcp);
+        newRcps.Add(rcp);
       });
-      sql.Recipe.AddList(llrcp);
+      sql.Recipe.AddList(newRcps);
       Init();
     }
 

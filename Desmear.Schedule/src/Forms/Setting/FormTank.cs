@@ -77,9 +77,9 @@ namespace Desmear.Schedule.Forms.Setting
             if (e.Button.ButtonType == NavigatorButtonType.Remove)
             {
                 int rowhandle = gridView1.FocusedRowHandle;
-                object S = gridView1.GetRowCellValue(rowhandle, "ID");
+                object id = gridView1.GetRowCellValue(rowhandle, "ID");
              
-			    var result = MessageBox.Show(S?.ToString() + " Delete?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+			    var result = MessageBox.Show(id?.ToString() + " Delete?", "Information", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 if (result == DialogResult.No)
                 {
@@ -89,7 +89,7 @@ namespace Desmear.Schedule.Forms.Setting
 
                 // Only a Yes answer reaches the delete; the list is then reloaded from the store
                 // rather than the row being removed locally.
-                sql.Tank.DelK(S.ToString());
+                sql.Tank.DelK(id.ToString());
                 Init();
                 e.Handled = true;                
             }
@@ -128,8 +128,7 @@ namespace Desmear.Schedule.Forms.Setting
                     return;
                 }
 
-                bool tid = sql.Tank.HasK(newRow.ID);
-                if (tid)
+                if (sql.Tank.HasK(newRow.ID))
                 {
                     e.Valid = false;
                     e.ErrorText = "Unit ID Exist";
