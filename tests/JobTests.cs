@@ -1,4 +1,4 @@
-// The SCHEDULE screen's jobs (issue 6) against the PLC stand-in, through FormDesmear and FormBoot
+// The SCHEDULE screen's jobs against the PLC stand-in, through FormDesmear and FormBoot
 // as Program.Start joins them: loader scheduling, a carrier transfer, a bar carried to the loader,
 // the line's requests (recipe info, recipe change, all clear), the dip-time alarm, the QR box, and
 // the rules they rest on.

@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Desmear.Fw.MODEL;
+using Desmear.Fw.MODEL.ENUM;
 using Floware.Logging;
 using Floware.SQL;
 using Floware.LINQ;
@@ -111,14 +112,14 @@ namespace Desmear.Schedule
             // Bit tags go to device B and word tags to device ZR. Each group gathers several
             // sheets.
             SlmpGroup grpB = new SlmpGroup() { Name = "B1", Device = SlmpDevice.B };
-            SlmpGroup grpD = new SlmpGroup() { Name = "ZR1", Device = SlmpDevice.ZR };
+            SlmpGroup grpZR = new SlmpGroup() { Name = "ZR1", Device = SlmpDevice.ZR };
             MakeBitMap(grpB, "B_EQ_ALARM");
             MakeBitMap(grpB, "B_EQ");
             MakeBitMap(grpB, "B_CIM");
-            MakeWordMap(grpD, "W_EQ");
-            MakeWordMap(grpD, "W_CIM");
+            MakeWordMap(grpZR, "W_EQ");
+            MakeWordMap(grpZR, "W_CIM");
             plc.AddGroup(grpB);
-            plc.AddGroup(grpD);
+            plc.AddGroup(grpZR);
 
             plc.OnConnect += new DlgID(plc_OnConnect);
             plc.OnDisconnect += new DlgID(plc_OnDisconnect);
@@ -146,20 +147,20 @@ namespace Desmear.Schedule
         {
             if (sql.Machine.All.FirstOrDefault().State == Machine.E_STATE.AUTO)
             {
-                int shorterSec;
-                // shorterSec is the delay that the schedule adjustment reports back. Zero means
+                int delaySec;
+                // delaySec is the delay that the schedule adjustment reports back. Zero means
                 // there is nothing to signal to the PLC.
-                sql.ISchedule.AllScheduleAdjust(DateTime.Now, out shorterSec);
+                sql.ISchedule.AllScheduleAdjust(DateTime.Now, out delaySec);
 
                 // 스케쥴 1분 주기로 도는것을 채널 차트 그릴 때 1번만 주기 위하여 작동
                 plc.FakeBitChgd(new MewBitBlock { Name = "CHART_INIT", IsBitOn = true, KindE = PlcKind.FAKED });
 
-                if (shorterSec != 0)
+                if (delaySec != 0)
                 {
                     // The delay word is written before the bit is raised, so the value is already
                     // in place when the bit turns on. The bit is then cleared after 2000 ms, which
                     // makes it a pulse.
-                    plc.WriteWord(WR_WORD.SCH_PROCESS_DELAY_TIME.ToString(), shorterSec);
+                    plc.WriteWord(WR_WORD.SCH_PROCESS_DELAY_TIME.ToString(), delaySec);
                     plc.WriteBit(WR_BIT.SCH_PROCESS_DELAY.ToString(), true);
                     plc.WriteBit(WR_BIT.SCH_PROCESS_DELAY.ToString(), false, 2000);
                 }
@@ -250,14 +251,14 @@ namespace Desmear.Schedule
             }
         }
 
-        private void MakeWordMap(SlmpGroup grpD, string sheet)
+        private void MakeWordMap(SlmpGroup grpZR, string sheet)
         {
             List<XlsW> lists = xls.Nss.ListT<XlsW>(string.Format("SELECT * FROM [{0}$]", sheet));
             // Same rule as the bit map: rows without a TagName are skipped.
             lists = lists.Where(x => !String.IsNullOrEmpty(x.TagName)).ToList();
             foreach (var item in lists)
             {
-                grpD.AddWordBlock(new SlmpWordBlock
+                grpZR.AddWordBlock(new SlmpWordBlock
                 {
                     Name = item.TagName,
                     Address = item.Addr,
@@ -324,17 +325,17 @@ namespace Desmear.Schedule
                     {
                         switch (rcp.TankGroup)
                         {
-                            case 210: rcp.Value = secNi; if (!rcpChgEnable(rcp)) return; break;
-                            case 280: rcp.Value = secPd; if (!rcpChgEnable(rcp)) return; break;
-                            case 330: rcp.Value = secAu; if (!rcpChgEnable(rcp)) return; break;
+                            case (int)E_RECIPE_TANK_TYPE.NI: rcp.Value = secNi; if (!rcpChgEnable(rcp)) return; break;
+                            case (int)E_RECIPE_TANK_TYPE.PD: rcp.Value = secPd; if (!rcpChgEnable(rcp)) return; break;
+                            case (int)E_RECIPE_TANK_TYPE.AU: rcp.Value = secAu; if (!rcpChgEnable(rcp)) return; break;
                         }
                     }
 
                     // Reached only after every matching row passed rcpChgEnable. Tank groups 210,
                     // 280 and 330 take the Ni, Pd and Au times in that order.
-                    sql.Recipe.ChgN(x => x.RcpID == rcpid && x.TankGroup == 210, x => x.Value == secNi);
-                    sql.Recipe.ChgN(x => x.RcpID == rcpid && x.TankGroup == 280, x => x.Value == secPd);
-                    sql.Recipe.ChgN(x => x.RcpID == rcpid && x.TankGroup == 330, x => x.Value == secAu);
+                    sql.Recipe.ChgN(x => x.RcpID == rcpid && x.TankGroup == (int)E_RECIPE_TANK_TYPE.NI, x => x.Value == secNi);
+                    sql.Recipe.ChgN(x => x.RcpID == rcpid && x.TankGroup == (int)E_RECIPE_TANK_TYPE.PD, x => x.Value == secPd);
+                    sql.Recipe.ChgN(x => x.RcpID == rcpid && x.TankGroup == (int)E_RECIPE_TANK_TYPE.AU, x => x.Value == secAu);
 
                     string msg = "Dip time Update 완료." + Environment.NewLine + Environment.NewLine +
                                     $"RecipeID=" + rcpid + Environment.NewLine +
@@ -369,8 +370,7 @@ namespace Desmear.Schedule
             if (!bMin || !bSec)
                 throw new ArgumentException("레시피 입력값이 숫자가 아닙니다.");
 
-            int tot = (iMin * 60) + iSec;
-            return tot;
+            return (iMin * 60) + iSec;
         }
 
         /// <summary>
@@ -389,13 +389,13 @@ namespace Desmear.Schedule
 
             // Bounds of 0 means the row has no range, so LowValue/HighValue are not compared
             // against the group limits.
-            bool bLow = rcp.Bounds == 0 ? true : false;
+            bool noBounds = rcp.Bounds == 0 ? true : false;
 
             // Limits come from the RecipeGroup row with the same GroupID and RcpName.
             var rg = sql.RecipeGroup.GetN(x => x.GroupID == rcp.GroupID && x.RcpName == rcp.RcpName);
 
             // Limit값에 걸리는지 체크
-            if (!bLow)
+            if (!noBounds)
             {
                 if (rcp.LowValue < rg.LimitMin)
                 {
@@ -419,9 +419,9 @@ namespace Desmear.Schedule
                 }
             }
 
-            if (!mtoValueOverCheck(rcp, out string msg2))
+            if (!mtoValueOverCheck(rcp, out string mtoMsg))
             {
-                MessageBox.Show(msg2);
+                MessageBox.Show(mtoMsg);
                 return false;
             }
 

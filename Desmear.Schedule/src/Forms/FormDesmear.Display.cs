@@ -24,27 +24,27 @@ namespace Desmear.Schedule.Forms
                     var eles = eleGroup.CrosshairElements.Where(x => !x.Series.Name.EndsWith("MOV")).ToList();
                     FwLambda.FwEach(eles, x =>
                     {
-                        var seriesMOV = FwString.FwFormat("{0}.MOV", x.Series.Name);
+                        var movSeriesName = FwString.FwFormat("{0}.MOV", x.Series.Name);
                         // This looks up the companion by exact name inside the same crosshair
                         // group. The lookup only succeeds when the MOV series has a point under
                         // the cursor too; otherwise this element keeps its default label.
-                        var tmpCle = eleGroup.CrosshairElements.FirstOrDefault(z => z.Series.Name.Equals(seriesMOV));
-                        if (tmpCle == null) return;
+                        var movElement = eleGroup.CrosshairElements.FirstOrDefault(z => z.Series.Name.Equals(movSeriesName));
+                        if (movElement == null) return;
                         // The MOV element is hidden so that its duration shows only inside the
                         // plan label. Example: plan 10:00:00~10:00:30 with MOV 10:00:05~10:00:15
                         // gives "P:30s, M:10s".
-                        tmpCle.Visible = false;
-                        var spMOV = tmpCle.SeriesPoint;
+                        movElement.Visible = false;
+                        var spMOV = movElement.SeriesPoint;
                         // DateTimeValues[0] is the start and [1] is the end, matching how the
                         // Gantt points are built. A negative result means end precedes start.
-                        double mmm = (spMOV.DateTimeValues[1] - spMOV.DateTimeValues[0]).TotalSeconds;
+                        double movSec = (spMOV.DateTimeValues[1] - spMOV.DateTimeValues[0]).TotalSeconds;
                         var sp = x.SeriesPoint;
                         var sSt = sp.DateTimeValues[0];
                         var sEt = sp.DateTimeValues[1];
                         var strSt = sSt.ToString("HH:mm:ss");
                         var strEt = sEt.ToString("HH:mm:ss");
                         double diffSec = (sEt - sSt).TotalSeconds;
-                        x.LabelElement.Text = string.Format("Period:{0}~{1}, P:{2}s, M:{3}s", strSt, strEt, diffSec, mmm);
+                        x.LabelElement.Text = string.Format("Period:{0}~{1}, P:{2}s, M:{3}s", strSt, strEt, diffSec, movSec);
                     });
 
                 }
@@ -235,16 +235,16 @@ namespace Desmear.Schedule.Forms
                 // Width is split evenly per distinct TankNo. Example: a 1010 px panel with 10
                 // tanks gives 100 px slots, of which 25 px is gap and 75 px is button. An empty
                 // tank list divides by zero, and the exception is logged.
-                var intCount = tankWidth / tankMap.Keys.Count();
+                var slotWidth = tankWidth / tankMap.Keys.Count();
 
 
-                var space_Width = intCount / 4;
-                var tmpWidth = intCount - space_Width;
+                var space_Width = slotWidth / 4;
+                var tankBtnWidth = slotWidth - space_Width;
                 // Height is divided into sixths. The tank button takes rows 0 to 2 and the
                 // position marker sits in row 4, so a carrier centred on the marker overlaps the
                 // area below the tank.
                 var itemHeight = pnlTank.Height / 6;
-                var tmpHeight = itemHeight * 3;
+                var tankBtnHeight = itemHeight * 3;
                 var moveY = itemHeight * 4;
 
 
@@ -256,7 +256,7 @@ namespace Desmear.Schedule.Forms
                     btn.Location = btnLoc;
                     btn.Name = tankNo.ToString();
                     btn.Tag = "TANK";
-                    var bSize = new System.Drawing.Size(tmpWidth, tmpHeight);
+                    var bSize = new System.Drawing.Size(tankBtnWidth, tankBtnHeight);
                     btn.Size = bSize;
                     btn.Text = tankNo.ToString();
                     btn.AutoSize = false;
@@ -267,7 +267,7 @@ namespace Desmear.Schedule.Forms
                     btn.MouseEnter += new System.EventHandler(btnAni_MouseEnter);
 
                     var label = new System.Windows.Forms.Label();
-                    var lSize = new System.Drawing.Size(tmpWidth, itemHeight);
+                    var lSize = new System.Drawing.Size(tankBtnWidth, itemHeight);
                     label.Size = lSize;
                     var lPoi = new System.Drawing.Point(startX, moveY);
                     label.Location = lPoi;
@@ -279,13 +279,13 @@ namespace Desmear.Schedule.Forms
                     label.AutoSize = false;
                     label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 
-                    startX += tmpWidth + space_Width;
+                    startX += tankBtnWidth + space_Width;
                     pnlTank.Controls.Add(btn);
                     pnlTank.Controls.Add(label);
                 }
 
                 int carHeight = itemHeight * 2;
-                int carWidth = tmpWidth * 2;
+                int carWidth = tankBtnWidth * 2;
 
                 var carAlls = sql.Carrier.All;
 
@@ -396,8 +396,8 @@ namespace Desmear.Schedule.Forms
             {
                 var hasTmp = sql.Tank.HasN(x => x.TankNo == no);
                 if (!hasTmp) return;
-                var obj = (Button)pnlTank.Controls[no.ToString()];
-                obj.FlatAppearance.BorderColor = isBitOn ? System.Drawing.Color.Red : System.Drawing.Color.Black;
+                var btn = (Button)pnlTank.Controls[no.ToString()];
+                btn.FlatAppearance.BorderColor = isBitOn ? System.Drawing.Color.Red : System.Drawing.Color.Black;
             }
             catch
             {
@@ -411,20 +411,20 @@ namespace Desmear.Schedule.Forms
             {
                 var hasTmp = sql.Tank.HasN(x => x.TankNo == subNo);
                 if (!hasTmp) return;
-                var obj = (Button)pnlTank.Controls[subNo.ToString()];
+                var btn = (Button)pnlTank.Controls[subNo.ToString()];
                 // Status 0 maps to White, 1 to Orange and 2 to Lime. Any other value leaves the
                 // previous colour unchanged.
-                if (value == 0)
+                if (value == (int)Fw.MODEL.Tank.E_STATUS.EMPTY)
                 {
-                    obj.BackColor = System.Drawing.Color.White;
+                    btn.BackColor = System.Drawing.Color.White;
                 }
-                else if (value == 1)
+                else if (value == (int)Fw.MODEL.Tank.E_STATUS.BAR)
                 {
-                    obj.BackColor = System.Drawing.Color.Orange;
+                    btn.BackColor = System.Drawing.Color.Orange;
                 }
-                else if (value == 2)
+                else if (value == (int)Fw.MODEL.Tank.E_STATUS.PANEL)
                 {
-                    obj.BackColor = System.Drawing.Color.Lime;
+                    btn.BackColor = System.Drawing.Color.Lime;
                 }
             }
             catch
@@ -436,10 +436,10 @@ namespace Desmear.Schedule.Forms
             var carAlls = sql.Carrier.All;
             var carTemp = carAlls.FirstOrDefault(x => x.No == subNo);
             if (carTemp == null) return;
-            var obj = (Button)pnlTank.Controls[carTemp.ID];
-            if (obj == null) return;
+            var btn = (Button)pnlTank.Controls[carTemp.ID];
+            if (btn == null) return;
             // Only 0 gives a black border, and any nonzero state gives Lime.
-            obj.FlatAppearance.BorderColor = value == 0 ? System.Drawing.Color.Black : System.Drawing.Color.Lime;
+            btn.FlatAppearance.BorderColor = value == (int)Fw.MODEL.Carrier.E_CAR_STATE.IDLE ? System.Drawing.Color.Black : System.Drawing.Color.Lime;
         }
 
         private void CarrierStatus(int subNo, int value)
@@ -449,18 +449,18 @@ namespace Desmear.Schedule.Forms
                 var carAlls = sql.Carrier.All;
                 var carTemp = carAlls.FirstOrDefault(x => x.No == subNo);
                 if (carTemp == null) return;
-                var obj = (Button)pnlTank.Controls[carTemp.ID];
-                if (value == 0)
+                var btn = (Button)pnlTank.Controls[carTemp.ID];
+                if (value == (int)Fw.MODEL.Carrier.E_CAR_STATUS.EMPTY)
                 {
-                    obj.BackColor = System.Drawing.Color.White;
+                    btn.BackColor = System.Drawing.Color.White;
                 }
-                else if (value == 1)
+                else if (value == (int)Fw.MODEL.Carrier.E_CAR_STATUS.BAR)
                 {
-                    obj.BackColor = System.Drawing.Color.Orange;
+                    btn.BackColor = System.Drawing.Color.Orange;
                 }
-                else if (value == 2)
+                else if (value == (int)Fw.MODEL.Carrier.E_CAR_STATUS.PANEL)
                 {
-                    obj.BackColor = System.Drawing.Color.Lime;
+                    btn.BackColor = System.Drawing.Color.Lime;
                 }
             }
             catch
@@ -475,13 +475,13 @@ namespace Desmear.Schedule.Forms
                 var carAlls = sql.Carrier.All;
                 var carTemp = carAlls.FirstOrDefault(x => x.No == subNo);
                 if (carTemp == null) return;
-                var obj = (Button)pnlTank.Controls[carTemp.ID];
+                var btn = (Button)pnlTank.Controls[carTemp.ID];
                 var label = (Label)pnlTank.Controls["P" + value.ToString()];
                 if (label == null) return;
                 var locCenter = GetCenter(label.Bounds);
                 // The carrier is centred horizontally over the marker. Vertically its top sits 15
                 // px above the marker centre, which differs from the centring used by InitDisplay.
-                obj.Location = new System.Drawing.Point(locCenter.X - (obj.Size.Width / 2), locCenter.Y - 15);
+                btn.Location = new System.Drawing.Point(locCenter.X - (btn.Size.Width / 2), locCenter.Y - 15);
 
             }
             catch

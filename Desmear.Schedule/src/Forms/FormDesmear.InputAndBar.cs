@@ -488,8 +488,7 @@ namespace Desmear.Schedule.Forms
                     llbar.Add(x);
                 else
                 {
-                    bool r = sql.ISchedule.HasN(z => z.MaterialID.Equals(x.MaterialID));
-                    if (r == false)
+                    if (sql.ISchedule.HasN(z => z.MaterialID.Equals(x.MaterialID)) == false)
                     {
                         llbar.Add(x);
                     }
@@ -509,9 +508,7 @@ namespace Desmear.Schedule.Forms
             if (llbar.Count == llbar.Count(x => x.OutTime == -1))
             {
                 int distance = llbar.Max(x => loader.TankNo - x.TankNo);
-                Tank nextbar = llbar.FirstOrDefault(x => x.TankNo == loader.TankNo + -distance);
-
-                return nextbar;
+                return llbar.FirstOrDefault(x => x.TankNo == loader.TankNo + -distance);
             }
 
             // 배출 예상이 가장 적게 걸리는 BAR 전달
@@ -530,9 +527,9 @@ namespace Desmear.Schedule.Forms
             // Two blank-unit process times and two schedule times are both counted here. The
             // result is cast to an int at the end.
             float procTime = appConfigDic[AppConfig.ID_NAME.SCH_BLANK_UNIT_PROC_SEC.ToString()].FloatValue * 2;
-            int procTimePar = appConfigDic[AppConfig.ID_NAME.SCH_BAR_TO_LOADER_SCH_TIME.ToString()].IntValue * 2;
+            int schTime = appConfigDic[AppConfig.ID_NAME.SCH_BAR_TO_LOADER_SCH_TIME.ToString()].IntValue * 2;
 
-            float result = loaderSafty2St + loaderSafty3St + instTime + moveTime + procTime + procTimePar;
+            float result = loaderSafty2St + loaderSafty3St + instTime + moveTime + procTime + schTime;
 
             return result.FwIntOf();
         }

@@ -39,8 +39,7 @@ namespace Desmear.Schedule.Forms
         {
             // Polled check that does nothing unless the equipment has raised its load-input cancel
             // request bit.
-            bool value = plc.ReadBit(WR_BIT.EQP_LOAD_INPUT_CANCEL_REQ.ToString()).IsBitOn;
-            if (!value) return;
+            if (!plc.ReadBit(WR_BIT.EQP_LOAD_INPUT_CANCEL_REQ.ToString()).IsBitOn) return;
             try
             {
                 logger.W("Loader Schedule Clear Request, from EQP");
@@ -48,21 +47,21 @@ namespace Desmear.Schedule.Forms
                 // The schedule-complete bit is dropped before any loader schedule is touched.
                 plc.WriteBit(WR_BIT.SCH_SCHEDULE_COMPLETE.ToString(), false);
 
-                int waitTime = (int)plc.ReadWord(WR_WORD.SCH_INPUT_ENABLE_TIME.ToString()).IntValue;
+                int waitTime = plc.ReadWord(WR_WORD.SCH_INPUT_ENABLE_TIME.ToString()).IntValue;
 
                 Tank loader = sql.Tank["LOADER"];
 
                 // Only RUNNING schedules in the loader are dropped, and only when the PLC input
                 // enable time is above 60. With 45, or with exactly 60, the list is empty and only
                 // the log line is written.
-                List<ISchedule> lr =
+                List<ISchedule> loaderRunSch =
                     sql.ISchedule.ListN(x => x.TankID.Equals(loader.ID)).Where(x => x.JobState == ISchedule.JOB_STATE.RUN && 60 < waitTime).ToList();
 
-                if (0 < lr.Count)
+                if (0 < loaderRunSch.Count)
                 {
                     // For each dropped panel, its schedule rows and material row are deleted by
                     // MaterialID, and the PLC input enable time is reset to 0.
-                    lr.FwEach(x =>
+                    loaderRunSch.FwEach(x =>
                         {
                             sql.ISchedule.Delete(x.MaterialID);
                             logger.W("Loader Schedule Clear MaterialID={0}, from EQP", x.MaterialID);
@@ -112,7 +111,7 @@ namespace Desmear.Schedule.Forms
         {
             if (block.FirstChgd) return; //복원이면 Pass !!
 
-            int keyNo = (int)plc.ReadWord($"EQP_TANK{block.SubNo}_PANEL_ID").IntValue;
+            int keyNo = plc.ReadWord($"EQP_TANK{block.SubNo}_PANEL_ID").IntValue;
 
             ISchedule runSch =
                     sql.ISchedule.GetRun(keyNo);
@@ -139,11 +138,11 @@ namespace Desmear.Schedule.Forms
 
                         logger.W("Tank in Comp, Carrier Abnormal move(Car JobState is false), Tank={0} RunSch={1}", block.SubNo, runSch);
 
-                        ISchedule Qsch = sql.ISchedule.GetN(x => x.MaterialID == keyNo && x.TankNo == block.SubNo);
+                        ISchedule tankSch = sql.ISchedule.GetN(x => x.MaterialID == keyNo && x.TankNo == block.SubNo);
 
                         // The recipe value for the reporting tank is written to that tank's
                         // time-request word.
-                        plc.WriteWord(FwString.FwFormat("SCH_TANK{0}_TIME_REQ", Qsch.TankNo), Qsch.RcpValue);
+                        plc.WriteWord(FwString.FwFormat("SCH_TANK{0}_TIME_REQ", tankSch.TankNo), tankSch.RcpValue);
 
                         // The running step is closed, and the step with the next SeqNo for the
                         // same material is set running.
@@ -183,11 +182,11 @@ namespace Desmear.Schedule.Forms
                     // history.
                     if (!runCar.JobState)
                     {
-                        int time1 = (int)plc.ReadWord(FwString.FwFormat("EQP_TANK{0}_RUNNING_TIME", block.SubNo)).IntValue;
-                        runSch.ActualProcPlcTime = time1;                        
+                        int runningTime = plc.ReadWord(FwString.FwFormat("EQP_TANK{0}_RUNNING_TIME", block.SubNo)).IntValue;
+                        runSch.ActualProcPlcTime = runningTime;                        
                         sql.ISchedule.ChgN(runSch);
                         logger.I("Tank in Comp Bit Off, Get TankRunningTime={0}, runSch From={1} To={2} KeyNo={3}", 
-                                                            time1, runSch.TankNo, runSch.ToTankNo, keyNo);
+                                                            runningTime, runSch.TankNo, runSch.ToTankNo, keyNo);
                     }                   
                 }                             
             }

@@ -32,21 +32,21 @@ namespace Desmear.Schedule.Forms
 
                 // 기 생성된 스케쥴 정보
                 List<ISchedule> schList = sql.ISchedule.All;
-                List<Material> matll = sql.Material.All;
+                List<Material> materials = sql.Material.All;
 
                 // 장비가 투입 가능한지 
                 Tank loader = sql.Tank["LOADER"];
                 
                 if (loader.Status == Tank.E_STATUS.EMPTY) return;
-                Material topmat = matll.FirstOrDefault(x => x.TankNo == loader.TankNo);
+                Material topmat = materials.FirstOrDefault(x => x.TankNo == loader.TankNo);
                 
 
                 if (topmat != null)
                 {
                     // Seconds until the loader's last scheduled in-time are sent to the PLC,
                     // floored at 0 when that time has already passed.
-                    DateTime sch = sql.ISchedule.GetLastInTime(loader.ID);
-                    int inabletime = (int)(sch - DateTime.Now).TotalSeconds;
+                    DateTime lastInTime = sql.ISchedule.GetLastInTime(loader.ID);
+                    int inabletime = (int)(lastInTime - DateTime.Now).TotalSeconds;
                     
                     if (inabletime < 0)
                         inabletime = 0;
@@ -293,11 +293,11 @@ namespace Desmear.Schedule.Forms
                         DateTime nTime = tempSchTime;
 
                         var units = group.Value.Select(x => x.RcpName).ToList();
-                        var sorttanks = tankList.Where(x => units.Contains(x.ID)).ToList();
+                        var unitTanks = tankList.Where(x => units.Contains(x.ID)).ToList();
                         
                         // The highest HighValue in the group is passed in so the unit search can
                         // allow for the longest time any tank in this group may hold the panel.
-                        var unit = sql.ISchedule.NextUnit(schList, sorttanks, nTime, preRcp.HighValue, group.Value.Max(x => x.HighValue));
+                        var unit = sql.ISchedule.NextUnit(schList, unitTanks, nTime, preRcp.HighValue, group.Value.Max(x => x.HighValue));
                         Assert.NotNull(unit, "Loader Schedule Fail, Unit not found, Lot={0}, MaterialID={1}, InTime={2}, BaseTime={3}, Units={4}",
                             mat.LotID, mat.ID, baseTime, tempSchTime, string.Join(",", units));
 

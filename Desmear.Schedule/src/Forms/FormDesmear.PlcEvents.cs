@@ -4,6 +4,7 @@ using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Desmear.Fw.MODEL;
+using Desmear.Fw.MODEL.ENUM;
 using Desmear.Fw.SQL;
 using Floware.LINQ;
 using Floware.PLC.Model;
@@ -141,8 +142,8 @@ namespace Desmear.Schedule.Forms {
                         // LOADER is still included.
                         IEnumerable<Tank> ls = sql.Tank.All.Where(x => !x.ID.Equals("UNLOADER"));
                         ls.FwEach(x => {
-                            bool isSchTankNoPanel = runJob.Any(z => z.TankNo == x.TankNo);
-                            plc.WriteBit(FwString.FwFormat("SCH_TANK{0}_RUN_PANEL", x.TankNo), isSchTankNoPanel);
+                            bool isRunPanel = runJob.Any(z => z.TankNo == x.TankNo);
+                            plc.WriteBit(FwString.FwFormat("SCH_TANK{0}_RUN_PANEL", x.TankNo), isRunPanel);
                         });
 
                     }
@@ -499,7 +500,7 @@ namespace Desmear.Schedule.Forms {
             try {
                 // A material that has already been removed is skipped without an alarm.
                 if (!sql.Material.HasK(mat.ID)) return;
-                List<Tank> group = sql.Tank.ListByGroupNo(210).Where(x => x.Used != Tank.E_USED.NOTUSED).ToList();
+                List<Tank> group = sql.Tank.ListByGroupNo((int)E_RECIPE_TANK_TYPE.NI).Where(x => x.Used != Tank.E_USED.NOTUSED).ToList();
 
                 var niSch = sql.ISchedule.ListN(x => x.MaterialID.Equals(mat.ID))
                     .Where(x => group.Any(y => y.ID.Equals(x.TankID))).FirstOrDefault();

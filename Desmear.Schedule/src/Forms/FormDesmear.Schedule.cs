@@ -25,7 +25,7 @@ namespace Desmear.Schedule.Forms
         {
             // One worker thread is started for each carrier with Sch_Used equal to 0. Every worker
             // loops forever.
-            List<Carrier> carriers = sql.Carrier.All.Where(x => x.Sch_Used == 0).ToList();
+            List<Carrier> carriers = sql.Carrier.All.Where(x => x.Sch_Used == Carrier.E_CAR_SCH_USED.USED).ToList();
             carriers.FwEach(x =>
             {
                 ThreadUtils.Invoke<Carrier>(_CarrierTransfer, x);
@@ -117,7 +117,7 @@ namespace Desmear.Schedule.Forms
                                 Tank tTank = sql.Tank[x.ToTankID];
                                 // Jobs run in list order. Once one job cannot proceed, the rest
                                 // are left for the next pass instead of being skipped past.
-                                if (fTank.Status == 0)
+                                if (fTank.Status == Tank.E_STATUS.EMPTY)
                                 {
                                     logger.I("fTank ID={0},Tank Status={1}", fTank.ID, fTank.Status);
                                     break;
@@ -125,7 +125,7 @@ namespace Desmear.Schedule.Forms
 
                                 // A destination tank that is not free raises alarm 7 once. The bit
                                 // is read first so that it is only written when it is off.
-                                if (tTank.Status != 0)
+                                if (tTank.Status != Tank.E_STATUS.EMPTY)
                                 {
                                     logger.I("tTank ID={0},Tank Status={1}", tTank.ID, tTank.Status);
                                     if (!plc.ReadBit(WR_BIT.SCH_ALARM_7.ToString()).IsBitOn)
@@ -367,9 +367,9 @@ namespace Desmear.Schedule.Forms
                                 sql.Carrier.ChgK(x.CarrierID, y => y.JobState == false);
                                 #endregion
                             }
-                            catch (Exception ee)
+                            catch (Exception ex)
                             {
-                                logger.E(ee);
+                                logger.E(ex);
                                 plc.WriteBit(FwString.FwFormat("SCH_CAR{0}_JOB_START_REQ", x.CarNo), false);
                                 plc.WriteBit(FwString.FwFormat("SCH_CARRIER{0}_JOB_END_COMP", x.CarNo), false);
                                 plc.WriteBit(WR_BIT.SCH_ALARM_6.ToString(), true);
@@ -409,9 +409,9 @@ namespace Desmear.Schedule.Forms
             plc.WriteBit(FwString.FwFormat("SCH_CAR{0}_JOB_START_REQ", sch.CarNo), false);
             // A positioning move has no load or unload steps, so it waits straight for the job-end
             // request.
-            bool isLoadComp = plc.WaitChgBit(true, 30 * 1000,
+            bool isMoveComp = plc.WaitChgBit(true, 30 * 1000,
                FwString.FwFormat("EQP_CARRIER{0}_JOB_END_REQ", sch.CarNo));
-            Assert.IsTrue(isLoadComp, "Carrier move comp timeout, not bit on, Car={0} MaterialID={1} From={2} To={3}", sch.CarrierID, sch.MaterialID, sch.TankNo, sch.ToTankNo);
+            Assert.IsTrue(isMoveComp, "Carrier move comp timeout, not bit on, Car={0} MaterialID={1} From={2} To={3}", sch.CarrierID, sch.MaterialID, sch.TankNo, sch.ToTankNo);
 
             plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_FROM_TANK_REQ", sch.CarNo), 0);
             plc.WriteWord(FwString.FwFormat("SCH_CAR{0}_TO_TANK_REQ", sch.CarNo), 0);

@@ -132,7 +132,7 @@ namespace Desmear.Schedule.Forms
 
         #endregion
 
-        private int TIMER_INTERVAL = 1;
+        private int tickCount = 1;
 
         private void InputCancelEnable()
         {
@@ -265,7 +265,7 @@ namespace Desmear.Schedule.Forms
         public void GanttChartUpdateAll()
         {
             timeSchedule.Series.Clear();
-            List<ISchedule> schedules = sql.ISchedule.ListN(x => (int)x.JobState == (int)ISchedule.JOB_STATE.RUN).OrderBy(x => x.MaterialID).ToList();
+            List<ISchedule> schedules = sql.ISchedule.ListN(x => x.JobState == ISchedule.JOB_STATE.RUN).OrderBy(x => x.MaterialID).ToList();
             schedules.FwEach(x =>
             {
                 GanttChartUpdate(x, false);
@@ -329,7 +329,7 @@ namespace Desmear.Schedule.Forms
                         {
                             // Earliest of all start and end values across the non-placeholder
                             // series that have points.
-                            DateTime seriesMin = minSeriesList.Min(x => ((SeriesPointCollection)(object)x.ActualPoints).ToArray().Min(z => z.DateTimeValues.Min()));
+                            DateTime seriesMin = minSeriesList.Min(x => ((SeriesPointCollection)x.ActualPoints).ToArray().Min(z => z.DateTimeValues.Min()));
                             foreach (SeriesPoint sp in timeSchedule.Series[0].Points)
                             {
                                 sp.DateTimeValues = new DateTime[2]
@@ -406,7 +406,7 @@ namespace Desmear.Schedule.Forms
                 {
                     // Points are matched by tank ID, so one material has one point per tank and a
                     // repeat visit overwrites the earlier times.
-                    SeriesPoint sp = series.Points.ToList().Cast<SeriesPoint>().FirstOrDefault(x => x.Argument.Equals(s.TankID));
+                    SeriesPoint sp = series.Points.ToList().FirstOrDefault(x => x.Argument.Equals(s.TankID));
                     if (sp == null)
                     {
                         sp = new SeriesPoint(s.TankID, new DateTime[2]
@@ -425,7 +425,7 @@ namespace Desmear.Schedule.Forms
                         };
                     }
 
-                    SeriesPoint spMov = serialMov.Points.ToList().Cast<SeriesPoint>().FirstOrDefault(x => x.Argument.Equals(s.TankID));
+                    SeriesPoint spMov = serialMov.Points.ToList().FirstOrDefault(x => x.Argument.Equals(s.TankID));
                     // The movement bar starts at out time and lasts OutMoveSec seconds; an out
                     // time of 10:00:00 with 30 seconds runs to 10:00:30.
                     if (spMov == null) serialMov.Points.Add(new SeriesPoint(s.TankID, new DateTime[2]
@@ -500,7 +500,7 @@ namespace Desmear.Schedule.Forms
         private void ProcessIn()
         {
             dgvProc.Rows.Clear();
-            List<ISchedule> schedules = sql.ISchedule.ListN(x => (int)x.JobState == (int)ISchedule.JOB_STATE.RUN).OrderBy(x => x.MaterialID).ToList();
+            List<ISchedule> schedules = sql.ISchedule.ListN(x => x.JobState == ISchedule.JOB_STATE.RUN).OrderBy(x => x.MaterialID).ToList();
             schedules.FwEach(x =>
             {
                 // Remaining seconds go negative once the out time has passed; the value is not
@@ -535,14 +535,14 @@ namespace Desmear.Schedule.Forms
                 // interval of 60 an image is saved on every 60th tick. A configured interval of
                 // zero throws a divide-by-zero, which the catch logs, and nothing after it runs
                 // that tick.
-                if (TIMER_INTERVAL++ % saveSchdImgTimeOfInterval == 0)
+                if (tickCount++ % saveSchdImgTimeOfInterval == 0)
                 {
                     SaveChartImageToFile(timeSchedule);
                 }
                 UpdateProgress();
 
                 // Gantt View
-                if (TIMER_INTERVAL % 5 == 0)
+                if (tickCount % 5 == 0)
                 {
                     CarrierChart();
                     ProcessIn();
@@ -550,9 +550,9 @@ namespace Desmear.Schedule.Forms
 
                 // Resetting at half of int.MaxValue keeps the increment from overflowing into
                 // negative values, where the modulo tests would misbehave.
-                if (TIMER_INTERVAL > int.MaxValue / 2)
+                if (tickCount > int.MaxValue / 2)
                 {
-                    TIMER_INTERVAL = 1;
+                    tickCount = 1;
                 }
             }
             catch (Exception ex)
